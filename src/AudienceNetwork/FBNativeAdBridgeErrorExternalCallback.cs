@@ -1,0 +1,7 @@
+namespace AudienceNetwork
+{
+	/// <summary>
+	/// Internal form that passes the int uniqueId ahead of the error string.
+	/// </summary>
+	internal delegate void FBNativeAdBridgeErrorExternalCallback(int uniqueId, string error);
+}

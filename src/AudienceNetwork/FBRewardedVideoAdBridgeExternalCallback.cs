@@ -1,0 +1,7 @@
+namespace AudienceNetwork
+{
+	/// <summary>
+	/// Internal form that passes only the int uniqueId.
+	/// </summary>
+	internal delegate void FBRewardedVideoAdBridgeExternalCallback(int uniqueId);
+}

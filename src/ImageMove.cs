@@ -1,0 +1,28 @@
+using UnityEngine;
+using DG.Tweening;
+
+
+
+
+
+    public class ImageMove : MonoBehaviour
+    {
+        private RectTransform rect;
+
+        // Use this for initialization
+        void Start()
+        {
+            rect = gameObject.GetComponent<RectTransform>();
+
+            // Slides the anchored X position to 400 over 2 seconds.
+            Tween tw = rect.DOAnchorPosX(400, 2);
+
+            tw.Loops();
+        }
+
+        // Update is called once per frame
+        void Update()
+        {
+
+        }
+    }

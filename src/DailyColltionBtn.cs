@@ -31,7 +31,7 @@ using System;
 
         public void SetStead(bool IsReady, int Money, int level)
         {
-            _level = level;
+            _level = level + 1; // callers number the buttons 0, 1, 2
             ColltionBtn.onClick.AddListener(() =>
             {
                 OnColltion(Money);

@@ -71,8 +71,7 @@ public class ReadAnsBonus : MonoBehaviour
         return IsHave;
     }
     /// <summary>
-    /// The first bonus word for a level not yet stored is added under that level and the next 999
-    /// keys. The loop throws if any of those keys already exists, and Save is then skipped.
+    /// The first bonus word for a level not yet stored is added under that level alone.
     /// </summary>
     public void SaveBonus(int level, string word)
     {
@@ -82,10 +81,7 @@ public class ReadAnsBonus : MonoBehaviour
         }
         else
         {
-            for (int i = 0; i < 1000; i++)
-            {
-                _ansBonus.AnsBonusDic.Add(level + i, new HashSet<string>() { word });
-            }
+            _ansBonus.AnsBonusDic.Add(level, new HashSet<string>() { word });
         }
         Save();
     }

@@ -1,0 +1,25 @@
+// Stand-in for the Audience Network SDK's interstitial: an ad never loads (the failure callback fires),
+// and showing an unloaded ad does nothing.
+using UnityEngine;
+
+namespace AudienceNetwork
+{
+    public class InterstitialAd : System.IDisposable
+    {
+        public FBInterstitialAdBridgeCallback InterstitialAdDidLoad;
+        public FBInterstitialAdBridgeErrorCallback InterstitialAdDidFailWithError;
+        public FBInterstitialAdBridgeCallback InterstitialAdWillLogImpression;
+        public FBInterstitialAdBridgeCallback InterstitialAdDidClick;
+        readonly string _placementId;
+
+        public InterstitialAd(string placementId) { _placementId = placementId; }
+        public void Register(GameObject gameObject) { }
+        public void LoadAd()
+        {
+            if (InterstitialAdDidFailWithError != null) InterstitialAdDidFailWithError("No fill");
+        }
+        public bool IsValid() { return false; }
+        public bool Show() { return false; }
+        public void Dispose() { }
+    }
+}

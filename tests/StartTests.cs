@@ -1,0 +1,27 @@
+using System.IO;
+using SolitaireGame;
+using Xunit;
+
+namespace Tests
+{
+    public class StartTests
+    {
+        [Fact]
+        public void FirstStartCountsDownMakesAProfileAndASecondStartFindsTheProgress()
+        {
+            using (Game game = new Game())
+            {
+                Assert.Contains("Gold \"200\"", game.Screen);
+                Assert.Equal(1, game.User.Level);
+                game.User.Money = 345;
+                game.Quit();
+                Assert.True(File.Exists(Path.Combine(game.DataPath, "UserInfo.bin")));
+                game.Start();
+                Assert.Equal(345, game.User.Money);
+                Assert.Equal(2, game.User.openAppNum);
+                Assert.Contains("Gold \"345\"", game.Screen);
+                Assert.Equal(0, UnityEngine.Debug.ErrorCount);
+            }
+        }
+    }
+}

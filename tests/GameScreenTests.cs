@@ -1,0 +1,122 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using SolitaireGame;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    public class GameScreenTests
+    {
+        static UICtrlGame Open(Game game, int level)
+        {
+            game.User.Level = level;
+            game.Run("tap QuickGameBtn");
+            game.Run("wait 2");
+            return game.Get<UICtrlGame>("QuickGame");
+        }
+
+        [Fact]
+        public void AHintCostsHundredAndRevealsOneLetterElseOpensTheShop()
+        {
+            using (Game game = new Game())
+            {
+                UICtrlGame level = Open(game, 1);
+                game.Run("tap PromptBtn");
+                Assert.Equal(100, game.User.Money);
+                Assert.Equal(1, level.LeftCol.WordList[0].TipCount);
+                Assert.Equal(0, level.LeftCol.WordList[1].TipCount);
+                game.User.Money = 50;
+                game.Run("tap PromptBtn");
+                Assert.Equal(50, game.User.Money);
+                Assert.Contains("No enough coins", level.GameInfo.text);
+                game.Run("wait 3");
+                Assert.True(game.IsOpen("Mark"));
+            }
+        }
+
+        [Fact]
+        public void ShuffleMovesEveryLetterToANewSlot()
+        {
+            using (Game game = new Game())
+            {
+                UICtrlGame level = Open(game, 11);
+                List<Vector3> before = level._dicCharInGame.Values.Select(g => g.transform.position).ToList();
+                game.Run("tap ChangeBtn");
+                game.Run("wait 2");
+                List<Vector3> after = level._dicCharInGame.Values.Select(g => g.transform.position).ToList();
+                for (int i = 0; i < after.Count; i++) Assert.NotEqual(before[i], after[i]);
+                Assert.Equal(before.OrderBy(v => v.x).ThenBy(v => v.y), after.OrderBy(v => v.x).ThenBy(v => v.y));
+            }
+        }
+
+        [Fact]
+        public void AskingAFriendWritesTheScreenshotAndSharesThroughThePhone()
+        {
+            using (Game game = new Game())
+            {
+                Open(game, 1);
+                game.Run("tap AskFriendBtn");
+                byte[] png = File.ReadAllBytes(Path.Combine(game.DataPath, "images", "screenshot.png"));
+                Assert.Equal(new byte[] { 137, 80, 78, 71 }, png.Take(4).ToArray());
+                Assert.True(game.IsOpen("UIMaskImage"));
+            }
+        }
+
+        [Fact]
+        public void ThePreviewKeySavesAScreenshotPerListedLevel()
+        {
+            using (Game game = new Game())
+            {
+                Open(game, 1);
+                game.Run("key A");
+                game.Run("wait 5");
+                foreach (string level in new[] { "1", "6", "11" })
+                    Assert.True(File.Exists(Path.Combine(game.DataPath, "images", level + "screenshot.png")), level);
+            }
+        }
+
+        [Fact]
+        public void PickingAThemeSavesItAndRethemesTheOpenGame()
+        {
+            using (Game game = new Game())
+            {
+                UICtrlGame level = Open(game, 1);
+                game.Run("tap SettingBtn");
+                game.Run("tap Theme");
+                game.Run("tap Theme3");
+                Assert.Equal(2, game.User.Theme);
+                ChangeTheme theme = level.GetComponent<ChangeTheme>();
+                Assert.Equal("Bg2", theme.curBg.name);
+                Assert.False(level.BG[0].activeSelf);
+                game.Quit();
+                game.Start();
+                Assert.Equal(2, game.User.Theme);
+            }
+        }
+
+        [Fact]
+        public void TheSettingsMenuLeadsHomeToChaptersAndToDetailSettings()
+        {
+            using (Game game = new Game())
+            {
+                Open(game, 1);
+                game.Run("tap SettingBtn");
+                Assert.True(game.IsOpen("UISetting"));
+                game.Run("tap Chapter");
+                Assert.True(game.IsOpen("UICtrlChapter"));
+                Assert.False(game.IsOpen("UISetting"));
+                game.Run("tap Exit");
+                game.Run("tap SettingBtn");
+                game.Run("tap Setting");
+                Assert.True(game.IsOpen("UIDetailSetting"));
+                game.UI.CloseUI("UIDetailSetting");
+                game.Run("tap SettingBtn");
+                game.Run("tap Home");
+                Assert.False(game.IsOpen("QuickGame"));
+                Assert.True(game.IsOpen("UICtrlMainMenu"));
+            }
+        }
+    }
+}

@@ -56,7 +56,7 @@ namespace Tests
             FB.TestGraph = null;
             Advertisement.TestReady = false;
             UnityPurchasing.TestPaying = false;
-            UnityEngine.Debug.ErrorCount = 0;
+            UnityEngine.Debug.ExceptionCount = 0;
         }
 
         static void Reset(Type type, string field)

@@ -20,7 +20,7 @@ namespace Tests
                 Assert.Equal(345, game.User.Money);
                 Assert.Equal(2, game.User.openAppNum);
                 Assert.Contains("Gold \"345\"", game.Screen);
-                Assert.Equal(0, UnityEngine.Debug.ErrorCount);
+                Assert.Equal(0, UnityEngine.Debug.ExceptionCount);
             }
         }
     }

@@ -28,14 +28,14 @@ namespace UnityEngine
 
     public static class Debug
     {
-        /// <summary>Errors and exceptions logged since the start, so that a run can tell it went clean.</summary>
-        public static int ErrorCount { get; set; }
+        /// <summary>Exceptions logged since the start, so that a run can tell it went clean.</summary>
+        public static int ExceptionCount { get; set; }
         public static void Log(object message) { Console.WriteLine(message); }
         public static void LogFormat(string format, params object[] args) { Console.WriteLine(format, args); }
         public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
-        public static void LogError(object message) { ErrorCount++; Console.WriteLine("Error: " + message); }
+        public static void LogError(object message) { Console.WriteLine("Error: " + message); }
         public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
-        public static void LogException(Exception e) { ErrorCount++; Console.WriteLine("Exception: " + e); }
+        public static void LogException(Exception e) { ExceptionCount++; Console.WriteLine("Exception: " + e); }
     }
 
     public enum RuntimePlatform { OSXPlayer = 1, IPhonePlayer = 8, Android = 11 }

@@ -31,7 +31,7 @@ namespace UnityEngine
         {
             Objects.Clear(); s_scripts.Clear(); s_destroy.Clear(); s_scenes.Clear(); s_endOfFrame.Clear();
             s_pendingScene = null; s_pressed = s_hovered = null; QuitRequested = false; Frame = 0;
-            Time.time = Time.realtimeSinceStartup = 0; Input.Reset(); Resources.ClearCache();
+            Time.time = Time.realtimeSinceStartup = 0; Input.Reset(); Resources.ClearCache(); Random.InitState(1);
         }
 
         internal static void Register(GameObject go) { Objects.Add(go); }

@@ -52,8 +52,6 @@ namespace Tests
             Reset(typeof(CallBackMessManager), "_instance");
             Reset(typeof(Purchaser), "m_StoreController");
             foreach (string e in new[] { "onGoldChange", "onBonusMax", "onThemeChange", "onMusicSwitchChange" }) Reset(typeof(SolitaireUserData), e);
-            FB.LogOut();
-            FB.TestGraph = null;
             Advertisement.TestReady = false;
             UnityPurchasing.TestPaying = false;
             UnityEngine.Debug.ExceptionCount = 0;
@@ -95,6 +93,8 @@ namespace Tests
         public void Dispose()
         {
             if (!Player.Quitting) Player.Quit();
+            FB.LogOut();
+            FB.TestGraph = null;
             try { Directory.Delete(DataPath, true); } catch (IOException) { }
         }
     }

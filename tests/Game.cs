@@ -30,11 +30,11 @@ namespace Tests
         }
 
         /// <summary>A new run of the app over the same saved data, as a new process would start.</summary>
-        public void Start()
+        public void Start(float seconds = 8)
         {
             ForgetStatics();
             Driver.Boot();
-            Run("wait 8");
+            Run("wait " + seconds);
         }
 
         static void ForgetStatics()

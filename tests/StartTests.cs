@@ -11,6 +11,12 @@ namespace Tests
         {
             using (Game game = new Game())
             {
+                game.Start(0.1f);
+                Assert.Contains("LoadLastTime \"3\"", game.Screen);
+                game.Run("wait 1");
+                Assert.Contains("LoadLastTime \"2\"", game.Screen);
+                game.Run("wait 8");
+                Assert.False(LoadSceneCtrl.Instance.MaskLoad.activeSelf);
                 Assert.Contains("Gold \"200\"", game.Screen);
                 Assert.Equal(1, game.User.Level);
                 game.User.Money = 345;

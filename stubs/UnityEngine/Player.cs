@@ -94,7 +94,7 @@ namespace UnityEngine
             Frame++;
             Time.deltaTime = FrameStep;
             Time.time += FrameStep;
-            Time.realtimeSinceStartup += FrameStep;
+            Time.realtimeSinceStartup = Frame * FrameStep;
             foreach (MonoBehaviour mb in s_scripts.ToList())
             {
                 if (mb.destroyed || !mb.isActiveAndEnabled) continue;

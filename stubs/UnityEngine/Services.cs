@@ -11,7 +11,9 @@ namespace UnityEngine
     {
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; }
-        public static float realtimeSinceStartup { get; internal set; }
+        static double s_real;
+        /// <summary>Simulated too; as on a device, each read finds a little more time passed (10 µs).</summary>
+        public static float realtimeSinceStartup { get { s_real += 1e-5; return (float)s_real; } internal set { s_real = value; } }
     }
 
     public enum KeyCode { None = 0, Escape = 27, A = 97 }

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using SolitaireGame;
 using Xunit;
 
@@ -26,6 +27,21 @@ namespace Tests
                 Assert.Equal(345, game.User.Money);
                 Assert.Equal(2, game.User.openAppNum);
                 Assert.Contains("Gold \"345\"", game.Screen);
+                Assert.Equal(0, UnityEngine.Debug.ExceptionCount);
+            }
+        }
+
+        [Fact]
+        public void EveryScreenKeyOpensItsScreen()
+        {
+            using (Game game = new Game())
+            {
+                foreach (string key in game.UI._uiDicPre.Keys.Where(k => k != "GameInterval").ToList())
+                {
+                    game.UI.OpenUI(key, key == "UICtrlRateus" ? (object)OpenRate.Setting : null);
+                    Assert.NotNull(game.Get<UICtrlBase>(key));
+                }
+                game.Run("wait 1");
                 Assert.Equal(0, UnityEngine.Debug.ExceptionCount);
             }
         }

@@ -75,6 +75,15 @@ namespace Tests
 
         public bool IsOpen(string key) { UICtrlBase ui = Get<UICtrlBase>(key); return ui != null && ui.gameObject.activeSelf; }
 
+        /// <summary>Sets the player's level and opens it from the main menu.</summary>
+        public UICtrlGame Play(int level)
+        {
+            User.Level = level;
+            Run("tap QuickGameBtn");
+            Run("wait 2");
+            return Get<UICtrlGame>("QuickGame");
+        }
+
         public void Tap(Component c) { Run("tap " + c.gameObject.GetInstanceID()); }
         public void Tap(GameObject go) { Run("tap " + go.GetInstanceID()); }
 

@@ -9,20 +9,12 @@ namespace Tests
 {
     public class GameScreenTests
     {
-        static UICtrlGame Open(Game game, int level)
-        {
-            game.User.Level = level;
-            game.Run("tap QuickGameBtn");
-            game.Run("wait 2");
-            return game.Get<UICtrlGame>("QuickGame");
-        }
-
         [Fact]
         public void AHintCostsHundredAndRevealsOneLetterElseOpensTheShop()
         {
             using (Game game = new Game())
             {
-                UICtrlGame level = Open(game, 1);
+                UICtrlGame level = game.Play(1);
                 game.Run("tap PromptBtn");
                 Assert.Equal(100, game.User.Money);
                 Assert.Equal(1, level.LeftCol.WordList[0].TipCount);
@@ -41,7 +33,7 @@ namespace Tests
         {
             using (Game game = new Game())
             {
-                UICtrlGame level = Open(game, 11);
+                UICtrlGame level = game.Play(11);
                 List<Vector3> before = level._dicCharInGame.Values.Select(g => g.transform.position).ToList();
                 game.Run("tap ChangeBtn");
                 game.Run("wait 2");
@@ -56,7 +48,7 @@ namespace Tests
         {
             using (Game game = new Game())
             {
-                Open(game, 1);
+                game.Play(1);
                 game.Run("tap AskFriendBtn");
                 byte[] png = File.ReadAllBytes(Path.Combine(game.DataPath, "images", "screenshot.png"));
                 Assert.Equal(new byte[] { 137, 80, 78, 71 }, png.Take(4).ToArray());
@@ -69,7 +61,7 @@ namespace Tests
         {
             using (Game game = new Game())
             {
-                Open(game, 1);
+                game.Play(1);
                 game.Run("key A");
                 game.Run("wait 5");
                 foreach (string level in new[] { "1", "6", "11" })
@@ -82,7 +74,7 @@ namespace Tests
         {
             using (Game game = new Game())
             {
-                UICtrlGame level = Open(game, 1);
+                UICtrlGame level = game.Play(1);
                 game.Run("tap SettingBtn");
                 game.Run("tap Theme");
                 game.Run("tap Theme3");
@@ -101,7 +93,7 @@ namespace Tests
         {
             using (Game game = new Game())
             {
-                Open(game, 1);
+                game.Play(1);
                 game.Run("tap SettingBtn");
                 Assert.True(game.IsOpen("UISetting"));
                 game.Run("tap Chapter");

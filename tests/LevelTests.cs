@@ -6,19 +6,12 @@ namespace Tests
 {
     public class LevelTests
     {
-        static UICtrlGame OpenLevel(Game game)
-        {
-            game.Run("tap QuickGameBtn");
-            game.Run("wait 2");
-            return game.Get<UICtrlGame>("QuickGame");
-        }
-
         [Fact]
         public void SwipingFindsWordsAndTheLastWordSavesTheNextLevel()
         {
             using (Game game = new Game())
             {
-                UICtrlGame level = OpenLevel(game);
+                UICtrlGame level = game.Play(game.User.Level);
                 game.Swipe("cat");
                 Assert.True(level.LeftCol.WordList[0].Successs);
                 game.Swipe("cat");
@@ -41,7 +34,7 @@ namespace Tests
         {
             using (Game game = new Game())
             {
-                UICtrlGame level = OpenLevel(game);
+                UICtrlGame level = game.Play(game.User.Level);
                 LineRenderControler line = level.GetComponent<LineRenderControler>();
                 game.Run("drag " + string.Join(" ", level._dicCharInGame.Values.Take(2).Select(g => g.GetInstanceID())));
                 Assert.Empty(line.LinePoints);
@@ -56,7 +49,7 @@ namespace Tests
         {
             using (Game game = new Game())
             {
-                UICtrlGame level = OpenLevel(game);
+                UICtrlGame level = game.Play(game.User.Level);
                 LineRenderControler line = level.GetComponent<LineRenderControler>();
                 var c = level._dicCharInGame[0]; var a = level._dicCharInGame[1]; var t = level._dicCharInGame[2];
                 UnityEngine.Player.PointerDown(c);
@@ -77,7 +70,7 @@ namespace Tests
             using (Game game = new Game())
             {
                 game.User.Level = 5;
-                UICtrlGame level = OpenLevel(game);
+                UICtrlGame level = game.Play(game.User.Level);
                 foreach (string word in new[] { "tale", "late", "eat", "tea" }) game.Swipe(word);
                 game.Run("wait 3");
                 Assert.Equal(6, game.User.Level);

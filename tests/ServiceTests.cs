@@ -58,7 +58,7 @@ namespace Tests
         }
 
         [Fact]
-        public void TheQuitAdThatCannotLoadStillLetsThePlayerQuit()
+        public void TheQuitAdEndsTheAppAfterItAndWithoutOneThePlayerStillQuits()
         {
             using (Game game = new Game())
             {
@@ -66,6 +66,21 @@ namespace Tests
                 game.Run("tap Exit");
                 Assert.True(Player.Quitting);
                 Assert.False(AppMain.Instance.isQuitAd);
+            }
+            GoogleMobileAds.Api.InterstitialAd.TestFill = true;
+            try
+            {
+                using (Game game = new Game())
+                {
+                    game.Run("key Escape");
+                    game.Run("tap Exit");
+                    Assert.True(AppMain.Instance.isQuitAd);
+                    Assert.False(Player.Quitting);
+                }
+            }
+            finally
+            {
+                GoogleMobileAds.Api.InterstitialAd.TestFill = false;
             }
         }
 

@@ -1,5 +1,5 @@
 // Stand-in for the Google Mobile Ads SDK (GoogleMobileAds.Api): ads never load (the failed-to-load
-// event fires), and showing an unloaded ad does nothing.
+// event fires), and showing an unloaded ad does nothing. Only a test's own call (TestFill) may fill one.
 using System;
 using System.Collections.Generic;
 
@@ -19,6 +19,9 @@ namespace GoogleMobileAds.Api
 
     public class InterstitialAd
     {
+        /// <summary>Test hook: while set, an interstitial loads.</summary>
+        public static bool TestFill;
+        bool _loaded;
         public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
         public event EventHandler<EventArgs> OnAdClosed;
@@ -26,9 +29,11 @@ namespace GoogleMobileAds.Api
         public InterstitialAd(string adUnitId) { }
         public void LoadAd(AdRequest request)
         {
-            if (OnAdFailedToLoad != null) OnAdFailedToLoad(this, new AdFailedToLoadEventArgs { Message = "No fill" });
+            _loaded = TestFill;
+            if (_loaded && OnAdLoaded != null) OnAdLoaded(this, EventArgs.Empty);
+            if (!_loaded && OnAdFailedToLoad != null) OnAdFailedToLoad(this, new AdFailedToLoadEventArgs { Message = "No fill" });
         }
-        public bool IsLoaded() { return false; }
+        public bool IsLoaded() { return _loaded; }
         public void Show() { }
         public void Destroy() { }
     }

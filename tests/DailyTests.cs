@@ -82,7 +82,6 @@ namespace Tests
                 UICtrlDailyChanglle calendar = game.Get<UICtrlDailyChanglle>("DailyChanglleMenu");
                 Assert.True(calendar.DoneBtn.gameObject.activeSelf);
                 Assert.False(calendar.PlayBtn.gameObject.activeSelf);
-                Assert.Equal(0, UnityEngine.Debug.ExceptionCount);
             }
         }
 

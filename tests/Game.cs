@@ -21,17 +21,21 @@ namespace Tests
     public class Game : IDisposable
     {
         public readonly string DataPath;
+        int _exceptions;
 
+        /// <summary>A run in a fresh data folder; disposing it fails the test if the game logged an exception.</summary>
         public Game(string dataPath = null)
         {
             DataPath = dataPath ?? Path.Combine(Path.GetTempPath(), "wordgame-" + Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", DataPath);
+            UnityEngine.Debug.ExceptionCount = 0;
             Start();
         }
 
         /// <summary>A new run of the app over the same saved data, as a new process would start.</summary>
         public void Start(float seconds = 8)
         {
+            _exceptions += UnityEngine.Debug.ExceptionCount;
             ForgetStatics();
             Driver.Boot();
             Run("wait " + seconds);
@@ -102,9 +106,11 @@ namespace Tests
         public void Dispose()
         {
             if (!Player.Quitting) Player.Quit();
+            int exceptions = _exceptions + UnityEngine.Debug.ExceptionCount;
             FB.LogOut();
             FB.TestGraph = null;
             try { Directory.Delete(DataPath, true); } catch (IOException) { }
+            Assert.Equal(0, exceptions);
         }
     }
 }

@@ -25,7 +25,6 @@ namespace Tests
                 game.Quit();
                 game.Start();
                 Assert.Equal(2, game.User.Level);
-                Assert.Equal(0, UnityEngine.Debug.ExceptionCount);
             }
         }
 
@@ -111,7 +110,6 @@ namespace Tests
                 Replay(game, 3);
                 game.Swipe("to");
                 Assert.Equal(2, game.User.Bonus);
-                Assert.Equal(0, UnityEngine.Debug.ExceptionCount);
 
                 game.User.Bonus = 9;
                 Replay(game, 4);

@@ -200,7 +200,6 @@ namespace Tests
                 game.Tap(chapters[0].GetComponentsInChildren<UnityEngine.UI.Button>()[0]);
                 game.Tap(chapters[0].GetComponentsInChildren<LevelItem>()[1].LevelSelectBtn);
                 Assert.Equal("Level2", game.Get<UICtrlGame>("QuickGame").Level.text);
-                Assert.Equal(0, UnityEngine.Debug.ExceptionCount);
             }
         }
     }

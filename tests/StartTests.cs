@@ -27,7 +27,6 @@ namespace Tests
                 Assert.Equal(345, game.User.Money);
                 Assert.Equal(2, game.User.openAppNum);
                 Assert.Contains("Gold \"345\"", game.Screen);
-                Assert.Equal(0, UnityEngine.Debug.ExceptionCount);
             }
         }
 
@@ -42,7 +41,6 @@ namespace Tests
                     Assert.NotNull(game.Get<UICtrlBase>(key));
                 }
                 game.Run("wait 1");
-                Assert.Equal(0, UnityEngine.Debug.ExceptionCount);
             }
         }
     }

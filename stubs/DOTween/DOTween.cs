@@ -45,6 +45,8 @@ namespace DG.Tweening
             return t;
         }
 
+        internal static void Clear() { s_tweens.Clear(); }
+
         /// <summary>Advances every tween; the engine stand-in's player loop calls it once a frame.</summary>
         public static void Tick(float dt)
         {

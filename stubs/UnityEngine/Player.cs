@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine's player loop: life cycle, coroutines, simulated time, scene loading,
+// Stand-in for the Unity engine's player loop: life cycle (a started script is told the app is not
+// paused, as on a phone), coroutines, simulated time, scene loading,
 // input and pointer events, and the text print of the screen that stands in for the renderer.
 using System;
 using System.Collections;
@@ -32,6 +33,7 @@ namespace UnityEngine
             Objects.Clear(); s_scripts.Clear(); s_destroy.Clear(); s_scenes.Clear(); s_endOfFrame.Clear();
             s_pendingScene = null; s_pressed = s_hovered = null; QuitRequested = false; Frame = 0;
             Time.time = Time.realtimeSinceStartup = 0; Input.Reset(); Resources.ClearCache(); Random.InitState(1);
+            DG.Tweening.DOTween.Clear();
         }
 
         internal static void Register(GameObject go) { Objects.Add(go); }
@@ -98,7 +100,12 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in s_scripts.ToList())
             {
                 if (mb.destroyed || !mb.isActiveAndEnabled) continue;
-                if (!mb.started) { mb.started = true; Messages.Send(mb, "Start"); }
+                if (!mb.started)
+                {
+                    mb.started = true;
+                    Messages.Send(mb, "Start");
+                    Messages.Send(mb, "OnApplicationPause", false, true);
+                }
                 if (mb.isActiveAndEnabled) Messages.Send(mb, "Update");
             }
             DG.Tweening.DOTween.Tick(FrameStep);

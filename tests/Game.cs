@@ -101,6 +101,23 @@ namespace Tests
             Run("drag " + string.Join(" ", path.Select(go => go.GetInstanceID())));
         }
 
+        /// <summary>What the game prints while the commands run.</summary>
+        public string Printed(params string[] commands)
+        {
+            StringWriter log = new StringWriter();
+            TextWriter console = Console.Out;
+            Console.SetOut(log);
+            try
+            {
+                foreach (string command in commands) Run(command);
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            return log.ToString();
+        }
+
         public void Quit() { Player.Quit(); }
 
         public void Dispose()

@@ -49,7 +49,9 @@ namespace Tests
             using (Game game = new Game())
             {
                 game.Play(1);
-                game.Run("tap AskFriendBtn");
+                string printed = game.Printed("tap AskFriendBtn");
+                Assert.Contains("[android] com.unity3d.player.UnityPlayer.get currentActivity()", printed);
+                Assert.Contains(".shareBySms(", printed);
                 byte[] png = File.ReadAllBytes(Path.Combine(game.DataPath, "images", "screenshot.png"));
                 Assert.Equal(new byte[] { 137, 80, 78, 71 }, png.Take(4).ToArray());
                 Assert.True(game.IsOpen("UIMaskImage"));

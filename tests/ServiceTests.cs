@@ -89,22 +89,8 @@ namespace Tests
         {
             using (Game game = new Game())
             {
-                StringWriter log = new StringWriter();
-                TextWriter console = Console.Out;
-                Console.SetOut(log);
-                try
-                {
-                    game.User.Level = 2;
-                    game.Run("wait 16");
-                    game.Run("pause");
-                    game.Run("resume");
-                    game.Run("pause");
-                }
-                finally
-                {
-                    Console.SetOut(console);
-                }
-                string text = log.ToString();
+                game.User.Level = 2;
+                string text = game.Printed("wait 16", "pause", "resume", "pause");
                 Assert.Contains("[analytics] PlayGameTime", text);
                 Assert.Contains("LevelNum=1", text);
                 Assert.Single(text.Split('\n'), l => l.StartsWith("[analytics] PlayGameTime "));

@@ -69,7 +69,6 @@ namespace Facebook.Unity
         /// <summary>Test hook: answers Graph API calls (path, method) with raw JSON while a user is logged in.</summary>
         public static Func<string, HttpMethod, string> TestGraph;
 
-        public static bool IsInitialized { get; private set; }
         public static bool IsLoggedIn { get { return AccessToken.CurrentAccessToken != null; } }
 
         /// <summary>Test hook: logs a user in with the given permissions.</summary>
@@ -80,10 +79,8 @@ namespace Facebook.Unity
 
         public static void Init(InitDelegate onInitComplete = null)
         {
-            IsInitialized = true;
             if (onInitComplete != null) onInitComplete();
         }
-        public static void ActivateApp() { }
 
         public static void LogInWithReadPermissions(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback) { callback(Result.Cancel()); }
         public static void LogInWithPublishPermissions(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback) { callback(Result.Cancel()); }

@@ -9,7 +9,6 @@ namespace Firebase
 
     public class FirebaseApp
     {
-        public static FirebaseApp DefaultInstance { get; } = new FirebaseApp();
         public static Task<DependencyStatus> CheckAndFixDependenciesAsync() { return Task.FromResult(DependencyStatus.Available); }
     }
 }

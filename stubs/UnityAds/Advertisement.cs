@@ -16,8 +16,7 @@ namespace UnityEngine.Advertisements
     {
         /// <summary>Test hook: while set, an ad is ready and a show answers Finished.</summary>
         public static bool TestReady;
-        public static bool isInitialized { get; private set; }
-        public static void Initialize(string gameId) { isInitialized = true; }
+        public static void Initialize(string gameId) { }
         public static bool IsReady(string placementId) { return TestReady; }
         public static void Show(string placementId, ShowOptions options)
         {

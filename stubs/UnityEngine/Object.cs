@@ -40,13 +40,7 @@ namespace UnityEngine
         }
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-        public static Object Instantiate(Object original)
-        {
-            if (original is GameObject go) return Cloner.Clone(go);
-            Component c = (Component)original;
-            GameObject copy = Cloner.Clone(c.gameObject);
-            return copy.GetComponents(c.GetType())[Array.IndexOf(c.gameObject.GetComponents(c.GetType()), c)];
-        }
+        public static Object Instantiate(Object original) { return Cloner.Clone((GameObject)original); }
     }
 
     public class Component : Object
@@ -90,8 +84,6 @@ namespace UnityEngine
             Player.Step(this, co);
             return co;
         }
-        public void StopCoroutine(Coroutine co) { coroutines.Remove(co); }
-        public void StopAllCoroutines() { coroutines.Clear(); }
     }
 
     /// <summary>Calls a script's message method (Awake, Start, Update...) by name, private ones included.</summary>

@@ -50,8 +50,6 @@ namespace UnityEngine.Events
     {
         [NonSerialized] List<UnityAction> _calls = new List<UnityAction>();
         public void AddListener(UnityAction call) { _calls.Add(call); }
-        public void RemoveListener(UnityAction call) { _calls.Remove(call); }
-        public void RemoveAllListeners() { _calls.Clear(); }
         public void Invoke()
         {
             InvokePersistent();
@@ -114,20 +112,18 @@ namespace UnityEngine.UI
     {
         public Color color = Color.white;
     }
-    public class MaskableGraphic : Graphic { }
-
-    public class Text : MaskableGraphic
+    public class Text : Graphic
     {
         public string text = "";
     }
 
-    public class Image : MaskableGraphic
+    public class Image : Graphic
     {
         public Sprite sprite;
         public float fillAmount = 1f;
     }
 
-    public class RawImage : MaskableGraphic
+    public class RawImage : Graphic
     {
         public Texture texture;
     }
@@ -160,7 +156,6 @@ namespace UnityEngine.UI
     }
     public class HorizontalOrVerticalLayoutGroup : LayoutGroup { public float spacing; }
     public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
-    public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
     public class GridLayoutGroup : LayoutGroup
     {
         public Vector2 cellSize = new Vector2(100, 100);

@@ -81,7 +81,7 @@ namespace UnityEngine
         public void SendMessage(string method, object value = null)
         {
             bool found = false;
-            foreach (MonoBehaviour mb in components.OfType<MonoBehaviour>().ToList()) found |= Messages.Send(mb, method, value, true);
+            foreach (MonoBehaviour mb in components.OfType<MonoBehaviour>().ToList()) found |= Messages.Send(mb, method, value);
             if (!found) Debug.LogError("SendMessage " + method + " has no receiver!");
         }
 

@@ -102,7 +102,7 @@ namespace UnityEngine
             return m;
         }
 
-        public static bool Send(object target, string method, object arg = null, bool hasArg = false)
+        public static bool Send(object target, string method, object arg = null)
         {
             MethodInfo m = Find(target.GetType(), method);
             if (m == null) return false;

@@ -104,7 +104,7 @@ namespace UnityEngine
                 {
                     mb.started = true;
                     Messages.Send(mb, "Start");
-                    Messages.Send(mb, "OnApplicationPause", false, true);
+                    Messages.Send(mb, "OnApplicationPause", false);
                 }
                 if (mb.isActiveAndEnabled) Messages.Send(mb, "Update");
             }
@@ -138,7 +138,6 @@ namespace UnityEngine
             if (co.frame == Frame) return;
             if (w is WaitForSeconds ws && Time.time < ws.until) return;
             if (w is AsyncOperation op && !op.isDone) return;
-            if (w is Coroutine inner && inner.stack.Count > 0 && mb.coroutines.Contains(inner)) return;
             co.wait = null;
             Step(mb, co);
         }
@@ -172,7 +171,7 @@ namespace UnityEngine
 
         internal static void Broadcast(string message, object arg = null)
         {
-            foreach (MonoBehaviour mb in s_scripts.ToList()) if (mb.isActiveAndEnabled) Messages.Send(mb, message, arg, true);
+            foreach (MonoBehaviour mb in s_scripts.ToList()) if (mb.isActiveAndEnabled) Messages.Send(mb, message, arg);
         }
 
         public static void Pause(bool paused) { Broadcast("OnApplicationPause", paused); }

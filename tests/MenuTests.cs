@@ -127,7 +127,9 @@ namespace Tests
                 game.Run("tap Close");
                 Assert.False(game.IsOpen("Quit"));
                 game.Run("key Escape");
-                game.Run("tap Exit");
+                Assert.True(game.IsOpen("Quit"));
+                Assert.False(Player.Quitting);
+                game.Run("key Escape");
                 Assert.True(Player.Quitting);
             }
         }

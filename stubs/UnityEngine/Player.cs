@@ -90,14 +90,15 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Runs one frame: Start, Update, coroutines, end of frame, destruction, scene load.</summary>
+        /// <summary>Runs one frame: Start, Update (of the scripts live when the pass begins), coroutines, end of frame,
+        /// destruction, scene load.</summary>
         public static void RunFrame()
         {
             Frame++;
             Time.deltaTime = FrameStep;
             Time.time += FrameStep;
             Time.realtimeSinceStartup = Frame * FrameStep;
-            foreach (MonoBehaviour mb in s_scripts.ToList())
+            foreach (MonoBehaviour mb in s_scripts.Where(m => m.isActiveAndEnabled).ToList())
             {
                 if (mb.destroyed || !mb.isActiveAndEnabled) continue;
                 if (!mb.started)

@@ -63,9 +63,8 @@ namespace SolitaireGame
             // which matches no case.
             int currentLv = AppMain.Instance.UserData.DailyGetStar / 30 * 30;
             BodyText.text = string.Format("{0} stars completed, you can get bonus now!", AppMain.Instance.UserData.DailyGetStar);
-            // In a 30-day month, 90 stars already hit the 90 case directly; other month lengths
-            // never make this equal 90.
-            if (currentLv == 3 * totalDay)
+            // All of the month's stars (three a day) take the top tier, whatever the month's length.
+            if (AppMain.Instance.UserData.DailyGetStar == 3 * totalDay)
             {
                 currentLv = 90;
             }

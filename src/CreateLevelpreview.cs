@@ -63,6 +63,7 @@ public class CreateLevelpreview : MonoBehaviour
            
             Debug.Log(i);
             SolitaireGame.AppMain.Instance.UserData.Level = _selectLevelList[i];
+            SolitaireGame.AppMain.Instance.CurLevel = _selectLevelList[i];
             
             UIManager.Instance.OpenUI("GameInterval");
             UIManager.Instance.GetUI("QuickGame").GetComponent<UICtrlGame>().Save();

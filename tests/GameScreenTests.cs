@@ -63,11 +63,19 @@ namespace Tests
         {
             using (Game game = new Game())
             {
-                game.Play(1);
-                game.Run("key A");
-                game.Run("wait 5");
-                foreach (string level in new[] { "1", "6", "11" })
-                    Assert.True(File.Exists(Path.Combine(game.DataPath, "images", level + "screenshot.png")), level);
+                Player.PressKey(KeyCode.A);
+                string images = Path.Combine(game.DataPath, "images");
+                List<string> shots = new List<string>();
+                for (int frame = 0; frame < 150 && shots.Count < 3; frame++)
+                {
+                    game.Run("wait 0.03");
+                    foreach (string shot in Directory.Exists(images) ? Directory.GetFiles(images).Select(Path.GetFileName).Except(shots).ToList() : new List<string>())
+                    {
+                        Assert.Equal(game.Get<UICtrlGame>("QuickGame").CurLevel + "screenshot.png", shot);
+                        shots.Add(shot);
+                    }
+                }
+                Assert.Equal(new[] { "1screenshot.png", "6screenshot.png", "11screenshot.png" }, shots);
             }
         }
 
@@ -84,6 +92,10 @@ namespace Tests
                 ChangeTheme theme = level.GetComponent<ChangeTheme>();
                 Assert.Equal("Bg2", theme.curBg.name);
                 Assert.False(level.BG[0].activeSelf);
+                game.Run("tap PromptBtn");
+                game.Run("tap SettingBtn");
+                game.Run("tap Theme");
+                Assert.Equal("100", game.Get<UITheme>("Theme").Gold.text);
                 game.Quit();
                 game.Start();
                 Assert.Equal(2, game.User.Theme);

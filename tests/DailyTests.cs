@@ -74,6 +74,9 @@ namespace Tests
                 PlayToTarget(game);
                 Assert.Equal(4, game.User.DailyDate[Today]);
                 Assert.True(daily.ChperGameObject.activeSelf);
+                Assert.True(daily.TaptoOpenPacket.gameObject.activeInHierarchy);
+                Assert.False(daily.ContinueNextChapter.gameObject.activeInHierarchy);
+                Assert.False(daily.ChapterReward.gameObject.activeInHierarchy);
                 game.Run("tap TaptoOpenPacket");
                 Assert.Equal("+ 35", daily.ChapterReward.text);
                 game.Run("tap ContinueNextChapter");

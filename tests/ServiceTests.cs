@@ -54,6 +54,8 @@ namespace Tests
                 game.Run("tap CollecetAllBtn");
                 Assert.Equal(200 + ConstField.SendToFriendCoins, game.User.Money);
                 Assert.Empty(GameStateManager.GetCoinsFriendId);
+                game.Run("tap Setting");
+                Assert.Equal("Ann", game.Get<UIDetailSetting>("UIDetailSetting").PlayerName.text);
             }
         }
 

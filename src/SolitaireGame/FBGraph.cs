@@ -5,7 +5,7 @@ using UnityEngine;
 namespace SolitaireGame
 {
     /// <summary>
-    /// Graph API reads: the player, the scores of the player and friends, and the coin gifts that
+    /// Graph API reads: the player and the player's picture, the scores of the player and friends, and the coin gifts that
     /// friends sent.
     /// </summary>
     public static class FBGraph
@@ -26,6 +26,11 @@ namespace SolitaireGame
                 object name;
                 if (result.Error == null && result.ResultDictionary.TryGetValue("first_name", out name))
                     GameStateManager.Username = (string)name;
+            });
+            FB.API("/me/picture?type=square&height=128&width=128", HttpMethod.GET, (IGraphResult result) =>
+            {
+                if (result.Error == null && result.Texture != null)
+                    GameStateManager.UserTexture = result.Texture;
             });
         }
 

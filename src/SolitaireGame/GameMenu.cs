@@ -28,7 +28,7 @@ namespace SolitaireGame
         public void OnChallengeClicked()
         {
             AppMain.Instance.IsLookAdorFB = true;
-            FB.AppRequest("Come and play Word Crack with me!", null, null, null, null, null, "Play with me", (IAppRequestResult result) =>
+            FB.AppRequest("Come and play this word game with me!", null, null, null, null, null, "Play with me", (IAppRequestResult result) =>
             {
                 Debug.Log("AppRequest: " + (result.Cancelled ? "cancelled" : result.RawResult));
             });

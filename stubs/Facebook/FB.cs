@@ -1,6 +1,7 @@
 // Stand-in for the Facebook SDK (Facebook.Unity): init succeeds, nobody is logged in, a login answers
 // cancelled, API answers an error while logged out, sharing and requests answer cancelled.
-// Only a test's own call (TestLogIn, TestGraph) may log a user in or answer the Graph API.
+// Only a test's own call (TestLogIn, TestGraph) may log a user in or answer the Graph API (a picture
+// request with a blank texture).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,7 +20,7 @@ namespace Facebook.Unity
         string RawResult { get; }
         IDictionary<string, object> ResultDictionary { get; }
     }
-    public interface IGraphResult : IResult { }
+    public interface IGraphResult : IResult { UnityEngine.Texture2D Texture { get; } }
     public interface ILoginResult : IResult { AccessToken AccessToken { get; } }
     public interface IShareResult : IResult { }
     public interface IAppRequestResult : IResult { }
@@ -37,6 +38,7 @@ namespace Facebook.Unity
         public bool Cancelled { get; set; }
         public string RawResult { get; set; }
         public IDictionary<string, object> ResultDictionary { get; set; } = new Dictionary<string, object>();
+        public UnityEngine.Texture2D Texture { get; set; }
         public AccessToken AccessToken { get { return Facebook.Unity.AccessToken.CurrentAccessToken; } }
 
         internal static Result Cancel() { return new Result { Cancelled = true, RawResult = "{\"cancelled\":true}", ResultDictionary = new Dictionary<string, object> { { "cancelled", true } } }; }
@@ -91,6 +93,7 @@ namespace Facebook.Unity
             Result r = !IsLoggedIn || TestGraph == null
                 ? new Result { Error = "An active access token must be used to query information about the current user.", RawResult = "" }
                 : Result.FromJson(TestGraph(query, method));
+            if (r.Error == null && query.Contains("/picture")) r.Texture = new UnityEngine.Texture2D(1, 1) { name = "picture" };
             if (callback != null) callback(r);
         }
 

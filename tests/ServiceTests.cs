@@ -38,7 +38,7 @@ namespace Tests
         {
             using (Game game = new Game())
             {
-                FB.TestLogIn("1");
+                FB.TestLogIn();
                 FB.TestGraph = Graph;
                 game.Start();
                 game.Run("tap RankListBtn");

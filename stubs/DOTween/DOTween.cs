@@ -7,8 +7,8 @@ using UnityEngine.UI;
 
 namespace DG.Tweening
 {
-    public enum Ease { Unset, Linear, OutQuad }
-    public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
+    public enum Ease { Linear }
+    public enum RotateMode { Fast, WorldAxisAdd, LocalAxisAdd }
     public delegate void TweenCallback();
 
     public class Tween

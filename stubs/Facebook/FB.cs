@@ -21,14 +21,13 @@ namespace Facebook.Unity
         IDictionary<string, object> ResultDictionary { get; }
     }
     public interface IGraphResult : IResult { UnityEngine.Texture2D Texture { get; } }
-    public interface ILoginResult : IResult { AccessToken AccessToken { get; } }
+    public interface ILoginResult : IResult { }
     public interface IShareResult : IResult { }
     public interface IAppRequestResult : IResult { }
 
     public class AccessToken
     {
         public static AccessToken CurrentAccessToken { get; internal set; }
-        public string UserId { get; internal set; }
         public IEnumerable<string> Permissions { get; internal set; }
     }
 
@@ -39,7 +38,6 @@ namespace Facebook.Unity
         public string RawResult { get; set; }
         public IDictionary<string, object> ResultDictionary { get; set; } = new Dictionary<string, object>();
         public UnityEngine.Texture2D Texture { get; set; }
-        public AccessToken AccessToken { get { return Facebook.Unity.AccessToken.CurrentAccessToken; } }
 
         internal static Result Cancel() { return new Result { Cancelled = true, RawResult = "{\"cancelled\":true}", ResultDictionary = new Dictionary<string, object> { { "cancelled", true } } }; }
 
@@ -74,9 +72,9 @@ namespace Facebook.Unity
         public static bool IsLoggedIn { get { return AccessToken.CurrentAccessToken != null; } }
 
         /// <summary>Test hook: logs a user in with the given permissions.</summary>
-        public static void TestLogIn(string userId, params string[] permissions)
+        public static void TestLogIn(params string[] permissions)
         {
-            AccessToken.CurrentAccessToken = new AccessToken { UserId = userId, Permissions = permissions };
+            AccessToken.CurrentAccessToken = new AccessToken { Permissions = permissions };
         }
 
         public static void Init(InitDelegate onInitComplete = null)

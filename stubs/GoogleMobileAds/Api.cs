@@ -15,14 +15,13 @@ namespace GoogleMobileAds.Api
     {
         public static readonly AdSize SmartBanner = new AdSize();
     }
-    public enum AdPosition { Top, Bottom, Center }
+    public enum AdPosition { Center }
 
     public class InterstitialAd
     {
         /// <summary>Test hook: while set, an interstitial loads.</summary>
         public static bool TestFill;
         bool _loaded;
-        public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
         public event EventHandler<EventArgs> OnAdClosed;
 
@@ -30,7 +29,6 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request)
         {
             _loaded = TestFill;
-            if (_loaded && OnAdLoaded != null) OnAdLoaded(this, EventArgs.Empty);
             if (!_loaded && OnAdFailedToLoad != null) OnAdFailedToLoad(this, new AdFailedToLoadEventArgs { Message = "No fill" });
         }
         public bool IsLoaded() { return _loaded; }
@@ -46,7 +44,6 @@ namespace GoogleMobileAds.Api
         {
             if (OnAdFailedToLoad != null) OnAdFailedToLoad(this, new AdFailedToLoadEventArgs { Message = "No fill" });
         }
-        public void Hide() { }
         public void Destroy() { }
     }
 }

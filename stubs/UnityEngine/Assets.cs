@@ -26,7 +26,7 @@ namespace UnityEngine
         public float GetFloat(string property) { float v; _floats.TryGetValue(property, out v); return v; }
     }
 
-    public enum TextureFormat { RGB24 = 3, RGBA32 = 4 }
+    public enum TextureFormat { RGB24 = 3 }
 
     public class Texture2D : Texture
     {

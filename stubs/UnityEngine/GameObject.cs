@@ -12,7 +12,6 @@ namespace UnityEngine
         [NonSerialized] bool _active = true;
         public string tag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false) { }
         internal GameObject(string name, bool asset)
         {
@@ -58,9 +57,9 @@ namespace UnityEngine
             foreach (GameObject g in SelfAndDescendants()) if (g.activeInHierarchy || g == this) { T c = g.GetComponent<T>(); if (c != null) return c; }
             return default(T);
         }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        public T[] GetComponentsInChildren<T>()
         {
-            return SelfAndDescendants().Where(g => includeInactive || g.activeInHierarchy || g.isAsset).SelectMany(g => g.components.OfType<T>()).ToArray();
+            return SelfAndDescendants().Where(g => g.activeInHierarchy || g.isAsset).SelectMany(g => g.components.OfType<T>()).ToArray();
         }
 
         internal IEnumerable<GameObject> SelfAndDescendants()
@@ -87,8 +86,6 @@ namespace UnityEngine
 
         public static GameObject FindGameObjectWithTag(string tag) { return Player.Objects.FirstOrDefault(g => g.activeInHierarchy && g.tag == tag); }
     }
-
-    public enum Space { World, Self }
 
     public class Transform : Component
     {
@@ -141,10 +138,8 @@ namespace UnityEngine
             get { return _parent == null ? localPosition : _parent.position + localPosition; }
             set { localPosition = _parent == null ? value : value - _parent.position; }
         }
-        public Quaternion rotation { get { return localRotation; } set { localRotation = value; } }
         public Vector3 eulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
         public void Rotate(Vector3 euler) { localRotation = Quaternion.Euler(localRotation.eulerAngles + euler); }
-        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
         public void Rotate(Vector3 axis, float angle) { Rotate(axis * angle); }
     }
 

@@ -49,12 +49,9 @@ namespace UnityEngine
         public GameObject gameObject { get { return _go; } }
         public virtual Transform transform { get { return _go.transform; } }
         public override string name { get { return _go.name; } set { _go.name = value; } }
-        public string tag { get { return _go.tag; } set { _go.tag = value; } }
         public T GetComponent<T>() { return _go.GetComponent<T>(); }
-        public Component GetComponent(Type t) { return _go.GetComponent(t); }
         public T GetComponentInChildren<T>() { return _go.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() { return _go.GetComponentsInChildren<T>(); }
-        public void SendMessage(string method, object value = null) { _go.SendMessage(method, value); }
     }
 
     public class Behaviour : Component

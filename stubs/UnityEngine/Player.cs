@@ -201,14 +201,14 @@ namespace UnityEngine
         {
             Input.mouse = true;
             s_pressed = s_hovered = go;
-            PointerEventData data = new PointerEventData { pointerPress = go, pointerEnter = go };
+            PointerEventData data = new PointerEventData();
             Handler<IPointerEnterHandler>(go)?.OnPointerEnter(data);
             Handler<IPointerDownHandler>(go)?.OnPointerDown(data);
         }
 
         public static void PointerEnter(GameObject go)
         {
-            PointerEventData data = new PointerEventData { pointerPress = s_pressed, pointerEnter = go };
+            PointerEventData data = new PointerEventData();
             if (s_hovered) Handler<IPointerExitHandler>(s_hovered)?.OnPointerExit(data);
             s_hovered = go;
             Handler<IPointerEnterHandler>(go)?.OnPointerEnter(data);
@@ -216,7 +216,7 @@ namespace UnityEngine
 
         public static void PointerUp()
         {
-            PointerEventData data = new PointerEventData { pointerPress = s_pressed, pointerEnter = s_hovered };
+            PointerEventData data = new PointerEventData();
             Input.mouse = false;
             if (s_pressed) Handler<IPointerUpHandler>(s_pressed)?.OnPointerUp(data);
             if (s_pressed && s_pressed == s_hovered) Handler<IPointerClickHandler>(s_pressed)?.OnPointerClick(data);

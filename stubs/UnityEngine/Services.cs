@@ -16,7 +16,7 @@ namespace UnityEngine
         public static float realtimeSinceStartup { get { s_real += 1e-5; return (float)s_real; } internal set { s_real = value; } }
     }
 
-    public enum KeyCode { None = 0, Escape = 27, A = 97 }
+    public enum KeyCode { Escape = 27, A = 97 }
 
     public static class Input
     {
@@ -82,7 +82,7 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction { public bool isDone { get { return true; } } }
     public class ResourceRequest : AsyncOperation { public Object asset { get; internal set; } }
 
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
         protected readonly string className;
         public AndroidJavaObject(string className, params object[] args) { this.className = className; Log("new", args); }
@@ -92,11 +92,8 @@ namespace UnityEngine
         }
         static T Answer<T>() { return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject("java.lang.Object") : default(T); }
         public void Call(string method, params object[] args) { Log(method, args); }
-        public T Call<T>(string method, params object[] args) { Log(method, args); return Answer<T>(); }
-        public void CallStatic(string method, params object[] args) { Log(method, args); }
         public T CallStatic<T>(string method, params object[] args) { Log(method, args); return Answer<T>(); }
         public T GetStatic<T>(string field) { Log("get " + field, null); return Answer<T>(); }
-        public void Dispose() { }
     }
 
     public class AndroidJavaClass : AndroidJavaObject

@@ -8,7 +8,7 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine
 {
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+    public enum TextAnchor { MiddleLeft, MiddleCenter }
 }
 
 namespace UnityEngine.Events
@@ -79,11 +79,7 @@ namespace UnityEngine.Events
 namespace UnityEngine.EventSystems
 {
     public class BaseEventData { }
-    public class PointerEventData : BaseEventData
-    {
-        public GameObject pointerPress;
-        public GameObject pointerEnter;
-    }
+    public class PointerEventData : BaseEventData { }
 
     public interface IEventSystemHandler { }
     public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
@@ -128,10 +124,7 @@ namespace UnityEngine.UI
         public Texture texture;
     }
 
-    public class Selectable : UIBehaviour
-    {
-        public bool interactable = true;
-    }
+    public class Selectable : UIBehaviour { }
 
     public class Button : Selectable, IPointerClickHandler
     {
@@ -139,7 +132,7 @@ namespace UnityEngine.UI
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
         public void OnPointerClick(PointerEventData eventData)
         {
-            if (interactable && isActiveAndEnabled) onClick.Invoke();
+            if (isActiveAndEnabled) onClick.Invoke();
         }
     }
 
@@ -154,7 +147,7 @@ namespace UnityEngine.UI
     {
         public TextAnchor childAlignment;
     }
-    public class HorizontalOrVerticalLayoutGroup : LayoutGroup { public float spacing; }
+    public class HorizontalOrVerticalLayoutGroup : LayoutGroup { }
     public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
     public class GridLayoutGroup : LayoutGroup
     {

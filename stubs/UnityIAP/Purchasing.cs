@@ -8,12 +8,12 @@ using UnityEngine.UI;
 
 namespace UnityEngine.Purchasing
 {
-    public enum ProductType { Consumable, NonConsumable, Subscription }
+    public enum ProductType { Consumable, NonConsumable }
     public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
-    public enum PurchaseFailureReason { PurchasingUnavailable, PaymentDeclined, UserCancelled, Unknown }
-    public enum PurchaseProcessingResult { Complete, Pending }
+    public enum PurchaseFailureReason { PaymentDeclined }
+    public enum PurchaseProcessingResult { Complete }
 
-    public class ProductDefinition { public string id { get; internal set; } public ProductType type { get; internal set; } }
+    public class ProductDefinition { public string id { get; internal set; } }
 
     public class Product
     {
@@ -59,7 +59,7 @@ namespace UnityEngine.Purchasing
         public static ConfigurationBuilder Instance(IPurchasingModule module) { return new ConfigurationBuilder(); }
         public ConfigurationBuilder AddProduct(string id, ProductType type)
         {
-            products.list.Add(new Product { definition = new ProductDefinition { id = id, type = type } });
+            products.list.Add(new Product { definition = new ProductDefinition { id = id } });
             return this;
         }
     }

@@ -28,7 +28,6 @@ public class LevelDataManager
             }
             return _intance;
         }
-        set { _intance = value; }
     }
 
     private LevelDataManager()

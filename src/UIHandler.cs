@@ -1,13 +1,8 @@
-using Firebase.Analytics;
 using UnityEngine;
 
 /// <summary>
-/// Reports the opening of the app to analytics.
+/// The UI handler that AppMain adds beside FireBaseInit; nothing calls it.
 /// </summary>
 public class UIHandler : MonoBehaviour
 {
-    void Start()
-    {
-        FirebaseAnalytics.LogEvent("app_open");
-    }
 }

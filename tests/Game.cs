@@ -47,13 +47,13 @@ namespace Tests
             UIManager.Instance = null;
             LoadSceneCtrl.Instance = null;
             LoadUserData.Instance = null;
-            LevelDataManager.Intance = null;
             FBInterstitialAd.Intance = null;
             FBInterstitialAdOpen.Intance = null;
             UnityAdVideo.Instance = null;
             GoogleMobileAdsDemoScript.Instance = null;
             GameStateManager.ClearData();
             Reset(typeof(CallBackMessManager), "_instance");
+            Reset(typeof(LevelDataManager), "_intance");
             Reset(typeof(Purchaser), "m_StoreController");
             foreach (string e in new[] { "onGoldChange", "onBonusMax", "onThemeChange", "onMusicSwitchChange" }) Reset(typeof(SolitaireUserData), e);
             Advertisement.TestReady = false;

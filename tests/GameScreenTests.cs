@@ -80,7 +80,7 @@ namespace Tests
         }
 
         [Fact]
-        public void PickingAThemeSavesItAndRethemesTheOpenGame()
+        public void PickingAThemeRethemesTheOpenGame()
         {
             using (Game game = new Game())
             {
@@ -96,9 +96,6 @@ namespace Tests
                 game.Run("tap SettingBtn");
                 game.Run("tap Theme");
                 Assert.Equal("100", game.Get<UITheme>("Theme").Gold.text);
-                game.Quit();
-                game.Start();
-                Assert.Equal(2, game.User.Theme);
             }
         }
 

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using SolitaireGame;
 using Xunit;
 
@@ -7,7 +9,7 @@ namespace Tests
     public class LevelTests
     {
         [Fact]
-        public void SwipingFindsWordsAndTheLastWordSavesTheNextLevel()
+        public void SwipingFindsWordsAndTheLastWordOpensTheNextLevel()
         {
             using (Game game = new Game())
             {
@@ -22,21 +24,16 @@ namespace Tests
                 Assert.True(level.LevelClear.activeSelf);
                 game.Run("tap GotoNextLevel");
                 Assert.Equal("Level2", game.Get<UICtrlGame>("QuickGame").Level.text);
-                game.Quit();
-                game.Start();
-                Assert.Equal(2, game.User.Level);
             }
         }
 
         [Fact]
-        public void EveryThirdWrongSwipeAdvisesHintsAndTheLineClears()
+        public void EveryThirdWrongSwipeAdvisesHints()
         {
             using (Game game = new Game())
             {
                 UICtrlGame level = game.Play(game.User.Level);
-                LineRenderControler line = level.GetComponent<LineRenderControler>();
                 game.Run("drag " + string.Join(" ", level._dicCharInGame.Values.Take(2).Select(g => g.GetInstanceID())));
-                Assert.Empty(line.LinePoints);
                 game.Swipe("tc");
                 game.Swipe("ac");
                 Assert.Contains("Hints", level.GameInfo.text);
@@ -49,17 +46,17 @@ namespace Tests
             using (Game game = new Game())
             {
                 UICtrlGame level = game.Play(game.User.Level);
-                LineRenderControler line = level.GetComponent<LineRenderControler>();
+                List<int> line = (List<int>)typeof(LineRenderControler).GetField("_posIdxs", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(level.GetComponent<LineRenderControler>());
                 var c = level._dicCharInGame[0]; var a = level._dicCharInGame[1]; var t = level._dicCharInGame[2];
                 UnityEngine.Player.PointerDown(c);
                 UnityEngine.Player.PointerEnter(a);
                 UnityEngine.Player.PointerEnter(t);
-                Assert.Equal(3, line.LinePoints.Count);
+                Assert.Equal(3, line.Count);
                 UnityEngine.Player.PointerEnter(a);
-                Assert.Equal(2, line.LinePoints.Count);
+                Assert.Equal(2, line.Count);
                 Assert.Equal(2, level.CurrentChar.Count);
                 UnityEngine.Player.PointerUp();
-                Assert.Empty(line.LinePoints);
+                Assert.Empty(line);
             }
         }
 

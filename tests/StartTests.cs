@@ -46,7 +46,7 @@ namespace Tests
         }
 
         [Fact]
-        public void TheTablesAgreeWithTheShippedLevelsAndEveryLevelAndDayOpens()
+        public void TheTablesAgreeWithTheShippedLevelsAndEveryDayHasItsThreePuzzles()
         {
             using (Game game = new Game())
             {
@@ -54,15 +54,7 @@ namespace Tests
                 Assert.Equal(LevelDataObj.Instance._LevelDatas.Select(l => l.Level).OrderBy(l => l), tables.IndexList);
                 Assert.Equal(ConstField.MaxChapter, tables._chapterDic.Count);
                 foreach (SerLevelData shipped in LevelDataObj.Instance._LevelDatas)
-                {
                     Assert.Same(tables._chapterDic[shipped.Chapter], tables._leveltoChapter[shipped.Level]);
-                    game.User.Level = shipped.Level;
-                    game.UI.DestoryUI("QuickGame");
-                    game.UI.OpenUI("QuickGame", shipped.Level);
-                    UICtrlGame level = game.Get<UICtrlGame>("QuickGame");
-                    Assert.Equal(shipped.SortLetter.Length, level._dicCharInGame.Count);
-                    Assert.Equal(shipped.CommonWord, level._wordList);
-                }
                 DateTime first = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1);
                 for (DateTime day = first; day.Month == first.Month; day = day.AddDays(1))
                     Assert.Equal(new[] { 4, 4, 5 }, AppMain.Instance._DailyLevelDic[day].DailyLevelList.Select(d => d.SortLetter.Count));

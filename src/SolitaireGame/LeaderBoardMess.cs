@@ -10,11 +10,9 @@ namespace SolitaireGame
     public class LeaderBoardMess : MonoBehaviour
     {
         public Text NameText;
-        public string RequestId;
 
         public void SetupElement(string requestId, Dictionary<string, object> data)
         {
-            RequestId = requestId;
             object from;
             string name = data.TryGetValue("from", out from) ? (string)((Dictionary<string, object>)from)["name"] : "A friend";
             NameText.text = string.Format("{0} sent you {1} coins", name, ConstField.SendToFriendCoins);

@@ -16,14 +16,6 @@ namespace SolitaireGame
         private List<Vector3> _buttonPosList = new List<Vector3>();
         private List<int> _posIdxs = new List<int>();
 
-        /// <summary>
-        /// Points of the line, one per selected letter, in swipe order.
-        /// </summary>
-        public List<Vector3> LinePoints
-        {
-            get { return _posIdxs.ConvertAll(pos => _buttonPosList[pos - 1]); }
-        }
-
         public void InitButtonPosList()
         {
             _buttonPosList.Clear();

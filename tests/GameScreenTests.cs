@@ -64,12 +64,12 @@ namespace Tests
             using (Game game = new Game())
             {
                 Player.PressKey(KeyCode.A);
-                string images = Path.Combine(game.DataPath, "images");
+                string images = Directory.CreateDirectory(Path.Combine(game.DataPath, "images")).FullName;
                 List<string> shots = new List<string>();
                 for (int frame = 0; frame < 150 && shots.Count < 3; frame++)
                 {
                     game.Run("wait 0.03");
-                    foreach (string shot in Directory.Exists(images) ? Directory.GetFiles(images).Select(Path.GetFileName).Except(shots).ToList() : new List<string>())
+                    foreach (string shot in Directory.GetFiles(images).Select(Path.GetFileName).Except(shots).ToList())
                     {
                         Assert.Equal(game.Get<UICtrlGame>("QuickGame").CurLevel + "screenshot.png", shot);
                         shots.Add(shot);

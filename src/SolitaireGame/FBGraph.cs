@@ -5,8 +5,8 @@ using UnityEngine;
 namespace SolitaireGame
 {
     /// <summary>
-    /// Graph API reads: the player and the player's picture, the scores of the player and friends, and the coin gifts that
-    /// friends sent.
+    /// Graph API reads: the player and the player's picture, the scores of the player and friends,
+    /// and the coin gifts that friends sent.
     /// </summary>
     public static class FBGraph
     {

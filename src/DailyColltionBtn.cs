@@ -24,14 +24,14 @@ using System;
         private int Reward;
 
         /// <summary>
-        /// The current month's key in ColltionDic is its first day, fixed when this component is
-        /// created.
+        /// The current month's key in ColltionDic is its first day, taken again at each SetStead.
         /// </summary>
         private DateTime NowTime = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1);
 
         public void SetStead(bool IsReady, int Money, int level)
         {
             _level = level + 1; // callers number the buttons 0, 1, 2
+            NowTime = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1);
             ColltionBtn.onClick.AddListener(() =>
             {
                 OnColltion(Money);
@@ -99,7 +99,9 @@ using System;
                 return;
             }
             //未达到领取条件
-            if (HaveStar < Mathf.Min(ColltionStar + 30, 3 * DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month)))
+            // Pays only this button's own tier, once the stars reach it and the tiers below it
+            // are claimed.
+            if (HaveStar < targetStar || targetStar != Mathf.Min(ColltionStar + 30, 3 * DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month)))
             {
                 return;
             }

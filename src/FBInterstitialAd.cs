@@ -63,6 +63,12 @@ public class FBInterstitialAd : MonoBehaviour
     {
         Debug.Log("Loading interstitial ad...");
 
+        // The previous ad is disposed, so its callbacks no longer reach this object.
+        if (this.interstitialAd != null)
+        {
+            this.interstitialAd.Dispose();
+        }
+
         // Create the interstitial unit with the placement ID.
         var interstitial_ad = new InterstitialAd("YOUR_INTERSTITIAL_PLACEMENT_ID");
         this.interstitialAd = interstitial_ad;

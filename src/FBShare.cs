@@ -66,8 +66,12 @@ public static class FBShare
       {
         Debug.Log("PostScore Result: " + result.RawResult);
 
-        // The score list is refreshed whether the post succeeded or failed.
+        // The score list is refreshed and the caller told whether the post succeeded or failed.
         FBGraph.GetScores();
+        if (callback != null)
+        {
+          callback();
+        }
 
       }, value);
     }
@@ -79,7 +83,7 @@ public static class FBShare
         // again.
         if (FBLogin.HavePublishActions)
         {
-          PostScore(score);
+          PostScore(score, callback);
         }
       });
     }

@@ -70,24 +70,23 @@ public class HandleDictionary
 
     /// <summary>
     /// For daily slots 1..3, takes the first level from index _beginFindDaily on whose score
-    /// passes, and skips indexes already used so two slots never share a level.
+    /// passes, and skips levels already used so two slots never share a level.
     /// </summary>
     public void MakeDailyLevel()
     {
-        List<int> exitedIndex = new List<int>();
+        List<LevelData> exitedIndex = new List<LevelData>();
         for (int a = 1; a <= _maxDailyLevel; a++)
         {
-            // Levels are keyed from 1, so starting at 3 skips levels 1 and 2. The bound is Count,
-            // so the last level key is never examined. Slots 1 and 2 both read length 4 and need
-            // the used-index check.
-            for (int i = _beginFindDaily; i < _primaryDicLevel[MaxlitterCount(a)].Count; i++)
+            // Levels are keyed from 1 to Count, so starting at 3 skips levels 1 and 2. Slots 1 and
+            // 2 both read length 4 and need the used-level check.
+            for (int i = _beginFindDaily; i <= _primaryDicLevel[MaxlitterCount(a)].Count; i++)
             {
-                if (CountScore(_primaryDicLevel[MaxlitterCount(a)][i], a) && !exitedIndex.Contains(i))
+                if (CountScore(_primaryDicLevel[MaxlitterCount(a)][i], a) && !exitedIndex.Contains(_primaryDicLevel[MaxlitterCount(a)][i]))
                 {
                     // If no level passes, the slot gets no entry, so callers must check the key
                     // before reading _dicDailyLevel.
                     _dicDailyLevel.Add(a, _primaryDicLevel[MaxlitterCount(a)][i]);
-                    exitedIndex.Add(i);
+                    exitedIndex.Add(_primaryDicLevel[MaxlitterCount(a)][i]);
                     break;
                 }
             }

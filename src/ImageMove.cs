@@ -14,10 +14,10 @@ using DG.Tweening;
         {
             rect = gameObject.GetComponent<RectTransform>();
 
-            // Slides the anchored X position to 400 over 2 seconds.
+            // Slides the anchored X position to 400 over 2 seconds, over and over.
             Tween tw = rect.DOAnchorPosX(400, 2);
 
-            tw.Loops();
+            tw.SetLoops(-1);
         }
 
         // Update is called once per frame

@@ -14,17 +14,26 @@ public class ScreenShot : MonoBehaviour
     /// Must stay the same path that ScreenShotSare deletes; the coroutine waits for this exact file
     /// to appear.
     /// </summary>
-    public string screenShotPath = Application.persistentDataPath + "/" + ScreenshotName;
+    public string screenShotPath;
     public string Title = "Could you help me find out the word? #wordcracker";
     private ScreenShot()
     {
 
     }
-    private static readonly ScreenShot _instance = new ScreenShot();
+    void Awake()
+    {
+        screenShotPath = Application.persistentDataPath + "/" + ScreenshotName;
+    }
+    private static ScreenShot _instance;
     public static ScreenShot Instance
     {
         get
         {
+            // Made on first use on an object of its own, so that it can run coroutines.
+            if (_instance == null)
+            {
+                _instance = new GameObject("ScreenShot").AddComponent<ScreenShot>();
+            }
             return _instance;
         }
     }

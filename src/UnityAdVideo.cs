@@ -49,7 +49,7 @@ public class UnityAdVideo : MonoBehaviour
             }
             else
             {
-                StartCoroutine(WaitClose(3));
+                StartCoroutine(WaitClose(3, HandleShowResult));
             }
         }
         else
@@ -77,8 +77,8 @@ public class UnityAdVideo : MonoBehaviour
             else
             {
                 // When the ad is not ready at once, the retry in WaitClose reports to
-                // HandleShowResult, not to handActions.
-                StartCoroutine(WaitClose(3));
+                // handActions too.
+                StartCoroutine(WaitClose(3, handActions));
             }
         }
         else
@@ -102,7 +102,7 @@ public class UnityAdVideo : MonoBehaviour
         }
         else
         {
-            StartCoroutine(WaitClose(3));
+            StartCoroutine(WaitClose(3, HandleShowResult));
         }
     }
 
@@ -113,8 +113,7 @@ public class UnityAdVideo : MonoBehaviour
     public void ShowRewardindaily(Action<ShowResult> handActions)
     {
 
-        // Skips the first-video gate; handActions gets the result only when the ad is ready at
-        // once.
+        // Skips the first-video gate; handActions gets the result, at once or from the retry.
         if (Advertisement.IsReady("rewardedVideo"))
         {
             AppMain.Instance.IsLookAdorFB = true;
@@ -125,16 +124,16 @@ public class UnityAdVideo : MonoBehaviour
         }
         else
         {
-            StartCoroutine(WaitClose(3));
+            StartCoroutine(WaitClose(3, handActions));
         }
     }
 
     /// <summary>
     /// Polls once per second, up to waitseconds checks, behind a mask UI. With 3, checks run at 0,
     /// 1 and 2 seconds and the mask closes after 3. With 0 or less, the mask opens and closes at
-    /// once.
+    /// once. A shown ad reports to handActions.
     /// </summary>
-    private IEnumerator WaitClose(int waitseconds)
+    private IEnumerator WaitClose(int waitseconds, Action<ShowResult> handActions)
     {
         UIManager.Instance.OpenUI("UIMaskImage", null);
         for (int i = 0; i < waitseconds; i++)
@@ -144,7 +143,7 @@ public class UnityAdVideo : MonoBehaviour
                 AppMain.Instance.IsLookAdorFB = true;
                 var options = new ShowOptions();
                 options.gamerSid = "YOUR_UNITY_GAME_ID";
-                options.resultCallback = HandleShowResult;
+                options.resultCallback = handActions;
                 Advertisement.Show("rewardedVideo", options);
                 break;
             }

@@ -1,6 +1,7 @@
 using System;
 using SolitaireGame;
 using UnityEngine;
+using UnityEngine.Advertisements;
 using Xunit;
 
 namespace Tests
@@ -79,9 +80,13 @@ namespace Tests
                 Assert.False(daily.ChapterReward.gameObject.activeInHierarchy);
                 game.Run("tap TaptoOpenPacket");
                 Assert.Equal("+ 35", daily.ChapterReward.text);
+                game.Run("tap DoubleUpBtn");
+                Advertisement.TestReady = true;
+                game.Run("wait 3");
+                Assert.Equal("+ 70", daily.ChapterReward.text);
                 game.Run("tap ContinueNextChapter");
                 game.Run("wait 2");
-                Assert.Equal(money + 35, game.User.Money);
+                Assert.Equal(money + 70, game.User.Money);
                 UICtrlDailyChanglle calendar = game.Get<UICtrlDailyChanglle>("DailyChanglleMenu");
                 Assert.True(calendar.DoneBtn.gameObject.activeSelf);
                 Assert.False(calendar.PlayBtn.gameObject.activeSelf);
@@ -116,6 +121,8 @@ namespace Tests
                 int money = game.User.Money;
                 UICtrlDailyChanglle calendar = OpenCalendar(game);
                 game.UI.CloseUI("ColltionStar");
+                game.Tap(calendar.ColltionBtnGroupe[2].GetComponent<DailyColltionBtn>().ColltionBtn);
+                Assert.Equal(money, game.User.Money);
                 game.Tap(calendar.ColltionBtnGroupe[0].GetComponent<DailyColltionBtn>().ColltionBtn);
                 Assert.Equal(money + ConstField.ThirtyStarCoins, game.User.Money);
                 game.Tap(calendar.ColltionBtnGroupe[0].GetComponent<DailyColltionBtn>().ColltionBtn);

@@ -55,6 +55,8 @@ namespace Tests
                 byte[] png = File.ReadAllBytes(Path.Combine(game.DataPath, "images", "screenshot.png"));
                 Assert.Equal(new byte[] { 137, 80, 78, 71 }, png.Take(4).ToArray());
                 Assert.True(game.IsOpen("UIMaskImage"));
+                ScreenShot.Instance.ScreenShotSare();
+                Assert.Contains(".shareBySms(", game.Printed("wait 1"));
             }
         }
 

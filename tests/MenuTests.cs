@@ -64,6 +64,11 @@ namespace Tests
             using (Game game = new Game())
             {
                 game.Run("tap MarkBtn");
+                game.User.HaveHitsWatchVedio = true;
+                game.Tap(game.Get<UICtrlMark>("Mark").PlayBtn);
+                Advertisement.TestReady = true;
+                game.Run("wait 3");
+                Assert.Equal(200, game.User.Money);
                 game.Run("tap Coins240");
                 Assert.Equal(200, game.User.Money);
                 Assert.True(game.User.isShowAd);

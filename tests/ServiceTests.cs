@@ -38,7 +38,7 @@ namespace Tests
         {
             using (Game game = new Game())
             {
-                FB.TestLogIn();
+                FB.TestLogIn("publish_actions");
                 FB.TestGraph = Graph;
                 game.Start();
                 game.Run("tap RankListBtn");
@@ -56,6 +56,9 @@ namespace Tests
                 Assert.Empty(GameStateManager.GetCoinsFriendId);
                 game.Run("tap Setting");
                 Assert.Equal("Ann", game.Get<UIDetailSetting>("UIDetailSetting").PlayerName.text);
+                bool posted = false;
+                FBShare.PostScore(100, () => posted = true);
+                Assert.True(posted);
             }
         }
 

@@ -64,8 +64,8 @@ namespace DG.Tweening
     {
         public static T SetEase<T>(this T t, Ease ease) where T : Tween { return t; }
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
-        /// <summary>Repeats the tween without end.</summary>
-        public static T Loops<T>(this T t) where T : Tween { t.loops = -1; return t; }
+        /// <summary>Plays the tween that many times; -1 repeats it without end.</summary>
+        public static T SetLoops<T>(this T t, int loops) where T : Tween { t.loops = loops; return t; }
     }
 
     public static class ShortcutExtensions

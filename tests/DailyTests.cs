@@ -10,15 +10,16 @@ namespace Tests
     {
         static DateTime Today { get { return DateTime.Today; } }
 
-        /// <summary>Swipes the open puzzle's words until its level ends.</summary>
+        /// <summary>Swipes the open puzzle's words until its level ends, and one word more, which ends nothing.</summary>
         static void PlayToTarget(Game game)
         {
             UICtrlDaily daily = game.Get<UICtrlDaily>("UICtrlDaily");
-            int start = game.User.DailyGetStar;
+            int start = game.User.DailyGetStar, target = daily.NecessaryScore();
             foreach (string word in AppMain.Instance._CurDailyLevelData.CommonWordList.ToArray())
             {
-                if (daily.CurDailyScore >= daily.NecessaryScore()) break;
+                bool reached = daily.CurDailyScore >= target;
                 game.Swipe(word);
+                if (reached) break;
             }
             game.Run("wait 3");
             Assert.Equal(start + 1, game.User.DailyGetStar);
@@ -37,7 +38,12 @@ namespace Tests
             {
                 DateTime other = Today.Day > 1 ? Today.AddDays(-1) : Today.AddDays(1);
                 game.User.DailyDate[other] = 3;
+                game.User.DailyDate[Today] = 4;
                 UICtrlDailyChanglle calendar = OpenCalendar(game);
+                Assert.True(calendar.DoneBtn.gameObject.activeSelf);
+                game.UI.CloseUI("DailyChanglleMenu");
+                game.User.DailyDate[Today] = 1; // as on the next day, today is not played yet
+                OpenCalendar(game);
                 Assert.Equal(2, game.User.DailyGetStar);
                 Assert.Equal(2f / (3 * DateTime.DaysInMonth(Today.Year, Today.Month)), calendar.ProgressImage.fillAmount, 4);
                 Assert.True(calendar.PlayBtn.gameObject.activeSelf);

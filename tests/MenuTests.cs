@@ -64,6 +64,7 @@ namespace Tests
             using (Game game = new Game())
             {
                 game.Run("tap MarkBtn");
+                Assert.InRange(int.Parse(game.Get<UICtrlMark>("Mark").TimeText.text.Split(':')[0]), 0, 47);
                 game.User.HaveHitsWatchVedio = true;
                 game.Tap(game.Get<UICtrlMark>("Mark").PlayBtn);
                 Advertisement.TestReady = true;
@@ -171,6 +172,7 @@ namespace Tests
                 Assert.Equal(280, game.User.Money);
                 Assert.True(wheel.GetRewardToss[1].gameObject.activeSelf);
                 Assert.Equal("80", wheel.ReminderText.text);
+                Assert.InRange(wheel.RewardGroup.localRotation.eulerAngles.z, 134, 137);
                 game.Run("tap ColltionBtn");
                 game.Run("wait 2");
                 Assert.True(game.IsOpen("UIHolidaySale"));
@@ -178,8 +180,17 @@ namespace Tests
                 game.UI.OpenUI("UIHolidaySale");
                 game.UI.CloseUI("UIHolidaySale");
                 Assert.True(game.User.PopSaleStartTime > DateTime.Now);
+                string heard = null;
+                CallBackMessManager.Instance.AddListener(MessListenEven.Openui, () => heard = "open");
+                CallBackMessManager.Instance.AddListener(MessListenEven.CloseUI, () => heard = "close");
                 game.UI.OpenUI("UIHolidaySale");
                 Assert.False(game.IsOpen("UIHolidaySale"));
+                Assert.Equal("close", heard);
+                game.UI.OpenUI("DailyReward");
+                game.Run("tap StartBtn");
+                game.Run("wait 20");
+                Assert.Equal("35", wheel.ReminderText.text);
+                Assert.InRange(wheel.RewardGroup.localRotation.eulerAngles.z, 89, 92);
             }
         }
 

@@ -53,6 +53,7 @@ namespace SolitaireGame
                 // A null item is hidden but the status block below still runs against the previous
                 // Level value.
                 Level = (int) data;
+                _data = (int) data;
                 // Index is zero-based while level numbers start at 1, so level 1 maps to index 0.
                 Index = (int)data - 1;
             }

@@ -18,8 +18,7 @@ namespace SolitaireGame
         public int currentLevel;
 
         /// <summary>
-        /// The key is the first day of the month at creation time, so an instance kept open across
-        /// a month boundary still records to the old month.
+        /// The key is the first day of the month, taken again at each open.
         /// </summary>
         private System.DateTime saveTime = new System.DateTime(System.DateTime.Now.Year, System.DateTime.Now.Month, 1);
         private int AddMoney;
@@ -58,6 +57,7 @@ namespace SolitaireGame
         }
         private void Init()
         {
+            saveTime = new System.DateTime(System.DateTime.Now.Year, System.DateTime.Now.Month, 1);
             int totalDay = System.DateTime.DaysInMonth(System.DateTime.Now.Year, System.DateTime.Now.Month);
             // Rounds down to a multiple of 30, for example 47 stars give 30; under 30 gives 0,
             // which matches no case.

@@ -81,6 +81,7 @@ namespace SolitaireGame
         public Dictionary<int,List<List<string>>> _dicGame = new Dictionary<int, List<List<string>>>();
         public Stack<int> CurrentChar = new Stack<int>();
         private bool _hasOpen;
+        private bool _hasFinish;
         private int _wrongCombo;
         public Vector3 MousePoint = new Vector3();
 
@@ -425,10 +426,11 @@ namespace SolitaireGame
             // Points come from word length only; lengths outside 2 to 7 score 0.
             CurDailyScore += GetLetterScore(word);
             CurScore.text = string.Format("{0}/{1}", CurDailyScore, NecessaryScore());
-            // Once the score reaches the level target, the level is finished; later words keep
-            // adding to the score.
-            if (CurDailyScore >= NecessaryScore())
+            // Once the score reaches the level target, the level is finished, once; later words
+            // keep adding to the score.
+            if (CurDailyScore >= NecessaryScore() && !_hasFinish)
             {
+                _hasFinish = true;
 
                 ShowAnimation(true);
                 StartCoroutine(FinishLevel());
@@ -967,6 +969,7 @@ namespace SolitaireGame
             // The PNG is encoded before Compress; the compressed texture is not used afterwards.
             byte[] screenshot = tex.EncodeToPNG();
             tex.Compress(false);
+            Destroy(tex);
             System.IO.File.WriteAllBytes(screenShotPath, screenshot);
             yield return null;
             // Share sends UrlPath, which the gallery save sets; if that save fails, the previous

@@ -112,6 +112,7 @@ namespace SolitaireGame
                 CanlenderGroup.transform.GetChild(i).gameObject.GetComponent<DayItem>().SetLastMonth();
                 LaseMonthDay--;
             }
+            IsTodayDone = false;
             Dictionary<DateTime, int> dic = AppMain.Instance.UserData.DailyDate;
             if (dic==null) 
             {
@@ -136,9 +137,8 @@ namespace SolitaireGame
                     CanlenderGroup.transform.GetChild(StartIndex+i).GetComponent<DayItem>().SetLevel(FirstDay, AppMain.Instance.UserData.DailyDate[FirstDay]);
                     if (!IsTodayDone)
                     {
-                        // Every day of the month is checked, not only today. The first SetLevel
-                        // call that returns true sets IsTodayDone, and it stays true for the life
-                        // of this object.
+                        // Every day of the month is checked, but SetLevel returns true only for
+                        // today when it is done; IsTodayDone is cleared at each fill.
                         IsTodayDone= CanlenderGroup.transform.GetChild(StartIndex + i).GetComponent<DayItem>().SetLevel(FirstDay, AppMain.Instance.UserData.DailyDate[FirstDay]);
                     }
                     

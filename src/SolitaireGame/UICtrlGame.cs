@@ -1363,6 +1363,7 @@ namespace SolitaireGame
             tex.Apply();
             byte[] screenshot = tex.EncodeToPNG();
             tex.Compress(false);
+            Destroy(tex);
             File.WriteAllBytes(screenShotPath, screenshot);
             Debug.Log(screenShotPath + "压缩后的路径");
             yield return null;

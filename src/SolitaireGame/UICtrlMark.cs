@@ -107,10 +107,11 @@ namespace SolitaireGame
 
             HaveWatchMask.gameObject.SetActive(false);
 
-            // Integer division truncates toward zero. On the 25th: t=3, n=26, d=1. On the 22nd:
-            // t=0, n=24, d=2. On the 5th: t=-17, n=8, d=3.
+            // The halving rounds down, so periods start on every second day before the 22nd too.
+            // On the 25th: t=3, n=26, d=1. On the 22nd: t=0, n=24, d=2. On the 5th: t=-17, n=6,
+            // d=1.
             int t = System.DateTime.Now.Day - startDay;
-            int n = (t / 2 + 1) * 2 + startDay;
+            int n = ((int)Math.Floor(t / 2.0) + 1) * 2 + startDay;
             int d = n - System.DateTime.Now.Day;
             // The target is midnight d days ahead of today.
             _targetTime = new DateTime(DateTime.Now.Year,DateTime.Now.Month,DateTime.Now.Day).AddDays(d);

@@ -63,7 +63,7 @@ namespace SolitaireGame
         {
 
             TossBg.color = new Color(0, 0, 0, 1);
-            TossBg.DOColor(new Color(156, 156, 156, 0), 4).SetEase(Ease.Linear);
+            TossBg.DOColor(new Color(156 / 255f, 156 / 255f, 156 / 255f, 0), 4).SetEase(Ease.Linear);
 
 
             TossText.color = new Color(1, 1, 1, 1);

@@ -97,6 +97,8 @@ namespace SolitaireGame
             // degrees.
             float RotateFloat = 360 * 6+45*GetRewardItem;
             float fastRotate = RotateFloat - 200;
+            // Each spin starts from slot 0, so the wheel stops on the slot drawn.
+            RewardGroup.localRotation = Quaternion.identity;
             yield return null;
             while (true) {
                 if (StartIndex > RotateFloat) {
@@ -111,8 +113,7 @@ namespace SolitaireGame
                     }
                 }
                 StartIndex += (interval);
-                  // Rotate is relative and nothing resets RewardGroup, so each spin starts from
-                  // where the last one stopped.
+                  // Rotate is relative to the start of this spin.
                   RewardGroup.Rotate (Vector3.forward, interval);
                 yield return null;
             }

@@ -60,14 +60,14 @@ namespace SolitaireGame
             //获取面板开启第一天到今天过了多少天,
             int toatl = System.DateTime.Now.Day - startDay;
             //根据过的天数算出，下一个弹出脸本是在几号 ， 22号是第一个节日的第一天，
-            int NextPopdays = ((toatl / intarval + 1) * intarval + startDay - System.DateTime.Now.Day);
+            int NextPopdays = (((int)Math.Floor((double)toatl / intarval) + 1) * intarval + startDay - System.DateTime.Now.Day);
             //算出下一个弹出脸本的精确日期
             _targetTime = new DateTime(System.DateTime.Now.Year, System.DateTime.Now.Month, System.DateTime.Now.Day).AddDays(NextPopdays);
 
-            // CheckClose may close the panel straight away, but the Openui broadcast below still
-            // fires after that.
-            CheckClose();
+            // The Openui broadcast comes first, so a CheckClose that closes the panel straight
+            // away is heard last.
             CallBackMessManager.Instance.BroasdEvet(MessListenEven.Openui);
+            CheckClose();
         }
         protected override void OnClose()
         {

@@ -26,7 +26,7 @@ public class UILevel : MonoBehaviour {
         // reusing the old instance.
         UIManager.Instance.DestoryUI("QuickGame");
         UIManager.Instance.OpenUI("QuickGame",Level);
-        UIManager.Instance.CloseUI("UIChapter");
+        UIManager.Instance.CloseUI("UICtrlChapter");
         UIManager.Instance.CloseUI("UISetting");
     }
 }

@@ -231,7 +231,8 @@ namespace SolitaireGame
                     yield return rr;
                     UICtrlBase assetui = Resources.Load<GameObject>("UIPrefabs/" + item.Value)
                         .GetComponent<UICtrlBase>();
-                    _uiDic.Add(item.Key, assetui);
+                    // OpenUI may have loaded this key meanwhile.
+                    _uiDic[item.Key] = assetui;
                 }
             }
         }

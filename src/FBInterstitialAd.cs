@@ -70,8 +70,7 @@ public class FBInterstitialAd : MonoBehaviour
         }
 
         // Create the interstitial unit with the placement ID.
-        var interstitial_ad = new InterstitialAd("YOUR_INTERSTITIAL_PLACEMENT_ID");
-        this.interstitialAd = interstitial_ad;
+        this.interstitialAd = new InterstitialAd("YOUR_INTERSTITIAL_PLACEMENT_ID");
         // Make sure to set the listener immediately.
         interstitialAd.Register(gameObject);
 
@@ -82,16 +81,16 @@ public class FBInterstitialAd : MonoBehaviour
             isLoaded = true;
             Debug.Log("Ad loaded. Click show to present!");
         };
-        interstitial_ad.InterstitialAdDidFailWithError = delegate (string error)
+        interstitialAd.InterstitialAdDidFailWithError = delegate (string error)
         {
             Debug.Log("Interstitial ad failed to load with error: " + error);
             Debug.Log("Interstitial ad failed to load. Check console for details.");
         };
-        interstitial_ad.InterstitialAdWillLogImpression = delegate ()
+        interstitialAd.InterstitialAdWillLogImpression = delegate ()
         {
             Debug.Log("Interstitial ad logged impression.");
         };
-        interstitial_ad.InterstitialAdDidClick = delegate ()
+        interstitialAd.InterstitialAdDidClick = delegate ()
         {
             Debug.Log("Interstitial ad clicked.");
         };

@@ -50,8 +50,7 @@ public class FBInterstitialAdOpen : MonoBehaviour
         Debug.Log("Loading interstitial ad...");
 
         // Create the interstitial unit with the placement ID.
-        var interstitial_ad = new InterstitialAd("YOUR_OPEN_INTERSTITIAL_PLACEMENT_ID");
-        this.interstitialAd = interstitial_ad;
+        this.interstitialAd = new InterstitialAd("YOUR_OPEN_INTERSTITIAL_PLACEMENT_ID");
         // Make sure to set the listener immediately.
         interstitialAd.Register(gameObject);
 
@@ -62,19 +61,19 @@ public class FBInterstitialAdOpen : MonoBehaviour
             isLoaded = true;
             Debug.Log("Ad loaded. Click show to present!");
         };
-        interstitial_ad.InterstitialAdDidFailWithError = delegate (string error)
+        interstitialAd.InterstitialAdDidFailWithError = delegate (string error)
         {
             Debug.Log("Interstitial ad failed to load with error: " + error);
             Debug.Log("Interstitial ad failed to load. Check console for details.");
         };
-        interstitial_ad.InterstitialAdWillLogImpression = delegate ()
+        interstitialAd.InterstitialAdWillLogImpression = delegate ()
         {
             Debug.Log("Interstitial ad logged impression.");
             // The new request replaces interstitialAd, so later calls act on the fresh ad rather
             // than the one just shown.
             LoadInterstitial();
         };
-        interstitial_ad.InterstitialAdDidClick = delegate ()
+        interstitialAd.InterstitialAdDidClick = delegate ()
         {
             Debug.Log("Interstitial ad clicked.");
         };

@@ -26,7 +26,7 @@ public class FinishLevel : MonoBehaviour {
 	public void SetStar(int level){
 		// The month name is always English, whatever the device culture, followed by the day of
 		// the current daily challenge.
-		DayText.text = string.Format("{0} {1}", AppMain.Instance._CurDailyDay.ToString("MMMM",new CultureInfo("en-us")).Substring(0), AppMain.Instance._CurDailyDay.Day);
+		DayText.text = string.Format("{0} {1}", AppMain.Instance._CurDailyDay.ToString("MMMM",new CultureInfo("en-us")), AppMain.Instance._CurDailyDay.Day);
 
 			for (var i = 0; i < StarImage.Length; i++){
 				if(i<level){

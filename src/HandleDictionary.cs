@@ -266,8 +266,7 @@ public class HandleDictionary
                 {
                     if (!_dicOrderByChar.ContainsKey(item.Key))
                     {
-                        Dictionary<string, LevelData> temp = new Dictionary<string, LevelData>();
-                        _dicOrderByChar.Add(item.Key, temp);
+                        _dicOrderByChar.Add(item.Key, new Dictionary<string, LevelData>());
                     }
                     if (!_dicOrderByChar[item.Key].ContainsKey(item2.Value.SortLetter))
                     {
@@ -301,8 +300,7 @@ public class HandleDictionary
             }
             if (!_dicFormat.ContainsKey(formatCode))
             {
-                List<LevelData> temp = new List<LevelData>();
-                _dicFormat.Add(formatCode, temp);
+                _dicFormat.Add(formatCode, new List<LevelData>());
             }
             _dicFormat[formatCode].Add(item.Value);
             item.Value.FormatCode = formatCode;
@@ -412,8 +410,7 @@ public class HandleDictionary
             List<int> randomNumList = getNum(wordCount, 0, _dicGetRidOfOutRange[wordLength].Count);
             if (!_dicGameRootSingleWord.ContainsKey(wordLength))
             {
-                List<string> temp = new List<string>();
-                _dicGameRootSingleWord.Add(wordLength, temp);
+                _dicGameRootSingleWord.Add(wordLength, new List<string>());
             }
             foreach (var item in randomNumList)
             {
@@ -452,19 +449,18 @@ public class HandleDictionary
     /// Splits the text into lines and groups words of 2..7 letters by length after removing spaces.
     /// Duplicates are kept, and empty lines are dropped by the length check.
     /// </summary>
-    Dictionary<int, List<string>> DicReader(string textAsset, bool NeedSpecial = false)
+    Dictionary<int, List<string>> DicReader(string text, bool NeedSpecial = false)
     {
-        string a = textAsset;
         string[] lines = null;
         if (NeedSpecial)
         {
             // Splitting on both '\r' and '\n' handles CRLF and LF files; the blank pieces left
             // between them fail the length check.
-            lines = a.Split('\r', '\n');//注意\r的意思是回车符不要丢了，因为使用UWP去掉BOM头会使换行符变成/n使用时候要注意
+            lines = text.Split('\r', '\n');//注意\r的意思是回车符不要丢了，因为使用UWP去掉BOM头会使换行符变成/n使用时候要注意
         }
         else
         {
-            lines = a.Split('\n');
+            lines = text.Split('\n');
         }
         Dictionary<int, List<string>> returnList = new Dictionary<int, List<string>>();
         foreach (var item in lines)
@@ -478,9 +474,7 @@ public class HandleDictionary
                 }
                 else
                 {
-                    List<string> tempstr = new List<string>();
-                    tempstr.Add(temp);
-                    returnList.Add(temp.Length, tempstr);
+                    returnList.Add(temp.Length, new List<string> { temp });
                 }
             }
         }
@@ -490,8 +484,7 @@ public class HandleDictionary
     {
         if (!_dicStatisticData.ContainsKey(word.Length))
         {
-            Dictionary<string, int> value = new Dictionary<string, int>();
-            _dicStatisticData.Add(word.Length, value);
+            _dicStatisticData.Add(word.Length, new Dictionary<string, int>());
         }
         if (_dicStatisticData[word.Length].ContainsKey(word))
         {

@@ -75,9 +75,7 @@ public class UIChar : MonoBehaviour
     public static Sprite GetSprite(char ch)
     {        
         string spritePath = string.Format("Sprites/Letter" + AppMain.Instance.UserData.Theme.ToString() + "/{0}", ch);
-        Sprite sp = Resources.Load<Sprite>(spritePath);
-
-        return sp;
+        return Resources.Load<Sprite>(spritePath);
     }
 
     private void OnDisable()

@@ -250,7 +250,7 @@ namespace SolitaireGame
                 {
                     UnityEngine.Debug.Log("showinter");
 
-                    if ((UnityEngine.Object)GoogleMobileAdsDemoScript.Instance != (UnityEngine.Object)null)
+                    if (GoogleMobileAdsDemoScript.Instance != null)
                     {
                         GoogleMobileAdsDemoScript.Instance.ShowInterstitial();
                     }

@@ -24,7 +24,7 @@ namespace SolitaireGame
 			get{ return _index;}
 			set{ _index = value;}
 		}
-		public object Data{get{return (object)_data;}}
+		public object Data{get{return _data;}}
 		public ScrollRect ParentScroll;
 		public void Set(object data)
 		{

@@ -59,8 +59,7 @@ namespace SolitaireGame
             // KeyNotFoundException.
             for (int i = 1; i <= chapterDic.Count; i++)
             {
-                ChaperInfo temp = chapterDic[i];
-                _allChapters.Add(temp);
+                _allChapters.Add(chapterDic[i]);
             }
                     
             ChapterScroller.SetCallback(OnChapterItemRefresh, CreateChapterItem);
@@ -196,8 +195,7 @@ namespace SolitaireGame
                 _levelList.Add (item);
             }
             for (int i = 0; i < chaper.levelData.Count; ++i) {
-                LevelData temp = chaper.levelData [i];                
-                _levelList[i].Set(temp.Level);
+                _levelList[i].Set(chaper.levelData [i].Level);
             }
             for (int i = chaper.levelData.Count; i < _levelList.Count; ++i) {
                 _levelList [i].gameObject.SetActive (false);

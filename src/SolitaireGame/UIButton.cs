@@ -41,8 +41,7 @@ namespace SolitaireGame
             // Loads from Resources/Sprites/Letter{theme}/{char}, for example theme 2 and 'A' give
             // "Sprites/Letter2/A"; a missing asset returns null.
             string path = string.Format("Sprites/Letter" + AppMain.Instance.UserData.Theme + "/{0}",ch);
-            Sprite sprite = Resources.Load<Sprite>(path);
-            return sprite;
+            return Resources.Load<Sprite>(path);
         }
 
         private void OnDisable()

@@ -230,14 +230,14 @@ namespace SolitaireGame
             {
                 // Each letter first flies to the wheel centre, then to the slot picked by
                 // RandomChangeCharPosition, so that method must run before this loop.
-                var _tween = GameObject.Value.transform.DOMove(RotateCenter.position, 0.5f).OnComplete(
+                GameObject.Value.transform.DOMove(RotateCenter.position, 0.5f).OnComplete(
                 delegate ()
                 {
                     GameObject.Value.transform.DOMove(_dicRotateTargetPos[_dicCharInPanel[GameObject.Value]].position, 0.5f);
                 });
                 // Adds four full turns (1440 degrees) over 0.8 s, then snaps back to upright so
                 // the letters stay readable.
-                var _rototeTween = GameObject.Value.transform.DORotate(new Vector3(0, 0, 1440), 0.8f, RotateMode.LocalAxisAdd).OnComplete(
+                GameObject.Value.transform.DORotate(new Vector3(0, 0, 1440), 0.8f, RotateMode.LocalAxisAdd).OnComplete(
                 delegate ()
                 {
                     GameObject.Value.transform.DORotate(new Vector3(0, 0, 0), 0.5f, RotateMode.Fast);
@@ -282,10 +282,10 @@ namespace SolitaireGame
             GameObject.FindGameObjectWithTag("MainMenu").GetComponent<AudioManager>().OnceWrongWord();
             foreach (KeyValuePair<int, GameObject> GameObject in _dicCharInGame)
             {
-                var _tween = GameObject.Value.transform.DORotate(new Vector3(0, 0, 25), 0.07f, RotateMode.WorldAxisAdd).OnComplete(
+                GameObject.Value.transform.DORotate(new Vector3(0, 0, 25), 0.07f, RotateMode.WorldAxisAdd).OnComplete(
                 delegate ()
                 {
-                    var _Tween = GameObject.Value.transform.DORotate(new Vector3(0, 0, -20), 0.07f, RotateMode.Fast).OnComplete(
+                    GameObject.Value.transform.DORotate(new Vector3(0, 0, -20), 0.07f, RotateMode.Fast).OnComplete(
                         delegate ()
                         {
                             GameObject.Value.transform.DORotate(new Vector3(0, 0, 0), 0.07f, RotateMode.Fast);
@@ -655,12 +655,11 @@ namespace SolitaireGame
             displayResult = new string(outCharArray);
             foreach (char c in displayResult)
             {
-                GameObject go = null;
-                go = GameObject.Instantiate(Char) as GameObject;
+                GameObject go = GameObject.Instantiate(Char);
                 Transform nwordTransform = go.transform;
                 CommonTools.SetParent(nwordTransform, UICenterPanel.transform);
                 nwordTransform.localPosition = new Vector3(go.GetComponent<RectTransform>().localPosition.x, go.GetComponent<RectTransform>().localPosition.y, 0);
-                go.gameObject.GetComponent<UIChar>().Set(c);
+                go.GetComponent<UIChar>().Set(c);
             }
         }
         #endregion
@@ -686,8 +685,7 @@ namespace SolitaireGame
             ContinueNextChapter.onClick.AddListener(OnContinueNextChapter);
             TaptoOpenPacket.onClick.AddListener(OpenPacket);
             DoubleUpBtn.onClick.AddListener(OnDoubleUpClick);
-            Rect size = WordPanel.rect;
-            _wordPanelSize = size.size;
+            _wordPanelSize = WordPanel.rect.size;
         }
 
 
@@ -783,8 +781,7 @@ namespace SolitaireGame
 
             for (int i = 0; i < letterStr.Length; i++)
             {
-                GameObject go = null;
-                go = GameObject.Instantiate(CharBtn) as GameObject;
+                GameObject go = GameObject.Instantiate(CharBtn);
                 go.GetComponent<UIButton>().CharIndex = i;
                 go.GetComponent<ButtonInfo>().Pos = i + 1;
                 gameObject.GetComponent<LineRenderControler>().Buttons.Add(go.GetComponent<Button>());
@@ -904,8 +901,7 @@ namespace SolitaireGame
 
         void CreatCharInWord(char singleChar, Transform wordRect)
         {
-            GameObject go = null;
-            go = GameObject.Instantiate(Char) as GameObject;
+            GameObject go = GameObject.Instantiate(Char);
             string spritePath = string.Format("Sprites/Letter" + AppMain.Instance.UserData.Theme.ToString() + "/{0}", singleChar);
             Sprite loadTemp = Resources.Load<Sprite>(spritePath);
             go.GetComponent<UIChar>().Set(singleChar);

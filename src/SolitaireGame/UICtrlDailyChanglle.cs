@@ -79,8 +79,7 @@ namespace SolitaireGame
             // could mix two months.
             int TodayMonthMaxDay = DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month);
             int ThisMonth = DateTime.Now.Month;
-            MonthText.text = DateTime.Now.ToString("MMMM", new CultureInfo("en-us"))
-                              .Substring(0);
+            MonthText.text = DateTime.Now.ToString("MMMM", new CultureInfo("en-us"));
             int ThisYear = DateTime.Now.Year;
             int LaseMonth;
             int LaseMonthDay;

@@ -689,12 +689,11 @@ namespace SolitaireGame
 
             foreach (var item in CenterWord)
             {
-                GameObject chara = null;
-                chara = GameObject.Instantiate(Char) as GameObject;
+                GameObject chara = GameObject.Instantiate(Char);
                 Transform trans = chara.transform;
                 CommonTools.SetParent(trans, UICenterPanel.transform);
                 trans.localPosition = new Vector3(chara.GetComponent<RectTransform>().localPosition.x, chara.GetComponent<RectTransform>().localPosition.y, 0);
-                chara.gameObject.GetComponent<UIChar>().Set(item);
+                chara.GetComponent<UIChar>().Set(item);
             }
         }
 
@@ -742,8 +741,7 @@ namespace SolitaireGame
 
             MoneyBtn.onClick.AddListener(OnMoneyBtn);
 
-            Rect rect1 = WordPanel.rect;
-            _wordPanelSize = rect1.size;
+            _wordPanelSize = WordPanel.rect.size;
 
             UICenterPanel.GetComponent<Image>().color = new Color(0, 0, 0, 255);
             BonusEffect.gameObject.SetActive(false);
@@ -795,7 +793,7 @@ namespace SolitaireGame
                 AppMain.Instance.CurLevel = CurLevel;
             }
 
-            Level.text = string.Format("Level{0}", CurLevel).ToString();
+            Level.text = string.Format("Level{0}", CurLevel);
             InfoPanel.color = new Color(156, 156, 156, 0);
             GameInfo.color = new Color(1, 1, 1, 1);
             SetTheme();
@@ -842,8 +840,7 @@ namespace SolitaireGame
             Debug.Log(letterStr);
             for (int i = 0; i < letterStr.Length; i++)
             {
-                GameObject go = null;
-                go = Instantiate(CharBtn) as GameObject;
+                GameObject go = Instantiate(CharBtn);
 
                 go.GetComponent<UIButton>().CharIndex = i;
                 go.GetComponent<ButtonInfo>().Pos = i + 1;

@@ -138,7 +138,7 @@ namespace SolitaireGame
                     }
 
                     // 创建克隆
-                    GameObject go = Instantiate(asset.gameObject) as GameObject;
+                    GameObject go = Instantiate(asset.gameObject);
                     go.transform.SetParent(trans);
                     RectTransform rt = go.transform as RectTransform;
                     // Zero sizeDelta fills the container only when the prefab's anchors stretch.

@@ -226,21 +226,21 @@ namespace SolitaireGame
         {
             GameObject.FindGameObjectWithTag("MainMenu").GetComponent<AudioManager>().OnceOnBtn();
             RandomChangeCharPosition();
-            foreach (KeyValuePair<int, GameObject> GameObject in _dicCharInGame)
+            foreach (KeyValuePair<int, GameObject> item in _dicCharInGame)
             {
                 // Each letter first flies to the wheel centre, then to the slot picked by
                 // RandomChangeCharPosition, so that method must run before this loop.
-                GameObject.Value.transform.DOMove(RotateCenter.position, 0.5f).OnComplete(
+                item.Value.transform.DOMove(RotateCenter.position, 0.5f).OnComplete(
                 delegate ()
                 {
-                    GameObject.Value.transform.DOMove(_dicRotateTargetPos[_dicCharInPanel[GameObject.Value]].position, 0.5f);
+                    item.Value.transform.DOMove(_dicRotateTargetPos[_dicCharInPanel[item.Value]].position, 0.5f);
                 });
                 // Adds four full turns (1440 degrees) over 0.8 s, then snaps back to upright so
                 // the letters stay readable.
-                GameObject.Value.transform.DORotate(new Vector3(0, 0, 1440), 0.8f, RotateMode.LocalAxisAdd).OnComplete(
+                item.Value.transform.DORotate(new Vector3(0, 0, 1440), 0.8f, RotateMode.LocalAxisAdd).OnComplete(
                 delegate ()
                 {
-                    GameObject.Value.transform.DORotate(new Vector3(0, 0, 0), 0.5f, RotateMode.Fast);
+                    item.Value.transform.DORotate(new Vector3(0, 0, 0), 0.5f, RotateMode.Fast);
                 });
             }
         }
@@ -280,15 +280,15 @@ namespace SolitaireGame
             UICenterPanel.GetComponent<Image>().color = new Color(0.79f, 0.06f, 0.06f, 1f);
             StartCoroutine(WaitToDisableShowWordPanel(0.5f));
             GameObject.FindGameObjectWithTag("MainMenu").GetComponent<AudioManager>().OnceWrongWord();
-            foreach (KeyValuePair<int, GameObject> GameObject in _dicCharInGame)
+            foreach (KeyValuePair<int, GameObject> item in _dicCharInGame)
             {
-                GameObject.Value.transform.DORotate(new Vector3(0, 0, 25), 0.07f, RotateMode.WorldAxisAdd).OnComplete(
+                item.Value.transform.DORotate(new Vector3(0, 0, 25), 0.07f, RotateMode.WorldAxisAdd).OnComplete(
                 delegate ()
                 {
-                    GameObject.Value.transform.DORotate(new Vector3(0, 0, -20), 0.07f, RotateMode.Fast).OnComplete(
+                    item.Value.transform.DORotate(new Vector3(0, 0, -20), 0.07f, RotateMode.Fast).OnComplete(
                         delegate ()
                         {
-                            GameObject.Value.transform.DORotate(new Vector3(0, 0, 0), 0.07f, RotateMode.Fast);
+                            item.Value.transform.DORotate(new Vector3(0, 0, 0), 0.07f, RotateMode.Fast);
                         });
                 });
             }
@@ -803,9 +803,9 @@ namespace SolitaireGame
         /// </summary>
         void OnRaise()
         {
-            foreach (KeyValuePair<int, GameObject> GameObject in _dicCharInGame)
+            foreach (KeyValuePair<int, GameObject> item in _dicCharInGame)
             {
-                GameObject.Value.transform.DOScale(new Vector3(1, 1, 1), 0.5f);
+                item.Value.transform.DOScale(new Vector3(1, 1, 1), 0.5f);
             }
             string display = string.Empty;
             // Stack.ToArray returns the newest entry first, so the letters are read in reverse

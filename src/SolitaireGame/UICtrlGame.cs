@@ -712,9 +712,9 @@ namespace SolitaireGame
             CmMaterial.SetFloat("_MaxRadius", (rect.size * 0.5f).magnitude);
             RectTran.gameObject.SetActive(false);
 
-            SolitaireUserData.onGoldChange += new SolitaireUserData.GoldEventHandler(OnGoldChange);
-            SolitaireUserData.onBonusMax += new SolitaireUserData.BonusEventHandler(BonusMax);
-            SolitaireUserData.onThemeChange += new SolitaireUserData.ThemeEventHandler(SetTheme);
+            SolitaireUserData.onGoldChange += OnGoldChange;
+            SolitaireUserData.onBonusMax += BonusMax;
+            SolitaireUserData.onThemeChange += SetTheme;
 
             Gold.text = AppMain.Instance.UserData.Money.ToString();
             PromptPrice.text = 100.ToString();
@@ -748,14 +748,14 @@ namespace SolitaireGame
         }
 
         /// <summary>
-        /// Removing with a new delegate of the same method works because delegates with the same
-        /// target and method compare equal.
+        /// Removing the same method works because delegates with the same target and method
+        /// compare equal.
         /// </summary>
         private void OnDisable()
         {
-            SolitaireUserData.onGoldChange -= new SolitaireUserData.GoldEventHandler(OnGoldChange);
-            SolitaireUserData.onThemeChange -= new SolitaireUserData.ThemeEventHandler(SetTheme);
-            SolitaireUserData.onBonusMax -= new SolitaireUserData.BonusEventHandler(BonusMax);
+            SolitaireUserData.onGoldChange -= OnGoldChange;
+            SolitaireUserData.onThemeChange -= SetTheme;
+            SolitaireUserData.onBonusMax -= BonusMax;
         }
 
         /// <summary>

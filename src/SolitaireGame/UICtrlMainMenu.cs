@@ -181,7 +181,7 @@ namespace SolitaireGame
         {
             // The static event routes every later gold change into the animated counter. The text
             // is seeded from stored money first.
-            SolitaireUserData.onGoldChange += new SolitaireUserData.GoldEventHandler(OnGoldChange);
+            SolitaireUserData.onGoldChange += OnGoldChange;
             Gold.text = AppMain.Instance.UserData.Money.ToString();
             
             base.OnCreated();

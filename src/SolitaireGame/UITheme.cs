@@ -107,7 +107,7 @@ namespace SolitaireGame
         public override void OnCreated()
         {
             // Read only at creation. Later changes arrive through OnGoldChange.
-            SolitaireUserData.onGoldChange += new SolitaireUserData.GoldEventHandler(OnGoldChange);
+            SolitaireUserData.onGoldChange += OnGoldChange;
             Gold.text = AppMain.Instance.UserData.Money.ToString();
             Exit.onClick.AddListener(OnClose);
             Theme1.onClick.AddListener(OnThemeBtn1Click);

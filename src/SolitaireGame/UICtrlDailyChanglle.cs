@@ -38,7 +38,7 @@ namespace SolitaireGame
             get
 
             {
-                return 3;
+                return (int)Const.EUIDepth.PAUSEDIALOG_BACK;
 
             }
         }

@@ -264,7 +264,7 @@ namespace SolitaireGame
         {
             get
             {
-                return 4;
+                return (int)SortingOrder.Level4;
             }
         }
         /// <summary>

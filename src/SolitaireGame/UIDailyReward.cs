@@ -63,7 +63,7 @@ namespace SolitaireGame
         {
             get
             {
-                return 3;
+                return (int)Const.EUIDepth.PAUSEDIALOG_BACK;
             }
         }
         protected override void OnOpen(object param)

@@ -151,7 +151,7 @@ namespace SolitaireGame
         {
             get
             {
-                return 3;
+                return (int)Const.EUIDepth.PAUSEDIALOG_BACK;
             }
         }
         protected override void OnClose()

@@ -30,7 +30,7 @@ namespace SolitaireGame
         {
             get
             {
-                return 4;
+                return (int)SortingOrder.Level4;
             }
         }
         protected override void OnOpen(object param)

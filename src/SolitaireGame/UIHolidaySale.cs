@@ -40,7 +40,7 @@ namespace SolitaireGame
         {
             get
             {
-                return 3;
+                return (int)Const.EUIDepth.PAUSEDIALOG_BACK;
             }
         }
         void Update()

@@ -41,7 +41,7 @@ namespace SolitaireGame
 
         public override int Depth
         {
-            get { return 4; }
+            get { return (int)SortingOrder.Level4; }
         }
 
         protected override void OnOpen(System.Object param)

@@ -36,7 +36,7 @@ namespace SolitaireGame
         
         public override int Depth
         {
-            get { return 5; }
+            get { return (int)SortingOrder.Level5; }
         }
 
         protected override void OnOpen(System.Object param)

@@ -17,7 +17,7 @@ namespace SolitaireGame
 
         public override int Depth
         {
-            get { return 3; }
+            get { return (int)Const.EUIDepth.PAUSEDIALOG_BACK; }
         }
         public Button Resume;
         public Button Exit;

@@ -23,7 +23,7 @@ namespace SolitaireGame
 
         public override int Depth
         {
-            get { return 3; }
+            get { return (int)Const.EUIDepth.PAUSEDIALOG_BACK; }
         }
 
         protected override void OnOpen(System.Object param)

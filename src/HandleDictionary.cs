@@ -102,19 +102,19 @@ public class HandleDictionary
         switch (CurDailyLevel)
         {
             case 1:
-                returnCount = 4;
+                returnCount = (int)EnumDailyMaxLetter._DailyLevel1;
                 break;
             case 2:
-                returnCount = 4;
+                returnCount = (int)EnumDailyMaxLetter._DailyLevel2;
                 break;
             case 3:
-                returnCount = 5;
+                returnCount = (int)EnumDailyMaxLetter._DailyLevel3;
                 break;
             case 4:
-                returnCount = 6;
+                returnCount = (int)EnumDailyMaxLetter._DailyLevel4;
                 break;
             case 5:
-                returnCount = 7;
+                returnCount = (int)EnumDailyMaxLetter._DailyLevel5;
                 break;
         }
         return returnCount;
@@ -130,19 +130,19 @@ public class HandleDictionary
         switch (CurDailyLevel)
         {
             case 1:
-                returnCount = 2;
+                returnCount = (int)EnumDailyMinWord._DailyLevel1;
                 break;
             case 2:
-                returnCount = 2;
+                returnCount = (int)EnumDailyMinWord._DailyLevel2;
                 break;
             case 3:
-                returnCount = 3;
+                returnCount = (int)EnumDailyMinWord._DailyLevel3;
                 break;
             case 4:
-                returnCount = 3;
+                returnCount = (int)EnumDailyMinWord._DailyLevel4;
                 break;
             case 5:
-                returnCount = 4;
+                returnCount = (int)EnumDailyMinWord._DailyLevel5;
                 break;
         }
         return returnCount;
@@ -167,19 +167,19 @@ public class HandleDictionary
                         score += 0;
                         break;
                     case 3:
-                        score += 20;
+                        score += (int)EnumDailyRules._3Letter;
                         break;
                     case 4:
-                        score += 25;
+                        score += (int)EnumDailyRules._4Letter;
                         break;
                     case 5:
-                        score += 35;
+                        score += (int)EnumDailyRules._5Letter;
                         break;
                     case 6:
-                        score += 55;
+                        score += (int)EnumDailyRules._6Letter;
                         break;
                     case 7:
-                        score += 75;
+                        score += (int)EnumDailyRules._7Letter;
                         break;
                 }
             }
@@ -187,19 +187,19 @@ public class HandleDictionary
         switch (dailyLevel)
         {
             case 1:
-                basicScore = 45;
+                basicScore = (int)EnumDailyLevelScore._DailyLevel1;
                 break;
             case 2:
-                basicScore = 60;
+                basicScore = (int)EnumDailyLevelScore._DailyLevel2;
                 break;
             case 3:
-                basicScore = 80;
+                basicScore = (int)EnumDailyLevelScore._DailyLevel3;
                 break;
             case 4:
-                basicScore = 120;
+                basicScore = (int)EnumDailyLevelScore._DailyLevel4;
                 break;
             case 5:
-                basicScore = 160;
+                basicScore = (int)EnumDailyLevelScore._DailyLevel5;
                 break;
         }
         // Reaching the threshold exactly is enough.

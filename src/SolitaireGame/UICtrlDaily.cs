@@ -187,7 +187,7 @@ namespace SolitaireGame
             yield return new WaitForSeconds(second);
             // Only levels below 3 open the next interval screen; after the third level the chapter
             // panel handles the exit instead.
-            if (CurDailyLevel < 3)
+            if (CurDailyLevel < MaxDailyLevel)
             {
                 UIManager.Instance.OpenUI("GameInterval", "_dailyMode");
             }
@@ -331,7 +331,7 @@ namespace SolitaireGame
             AppMain.Instance.Save();
             // CurDailyLevel still holds the finished level here, so levels 1 and 2 show the
             // level-clear panel with that star count and level 3 shows the chapter panel.
-            if (CurDailyLevel < 3)
+            if (CurDailyLevel < MaxDailyLevel)
             {
                 LevelClear.SetActive(true);
                 
@@ -350,22 +350,22 @@ namespace SolitaireGame
             switch (word.Length)
             {
                 case 2:
-                    Score = 15;
+                    Score = (int)EnumDailyRules._2Letter;
                     break;
                 case 3:
-                    Score = 20;
+                    Score = (int)EnumDailyRules._3Letter;
                     break;
                 case 4:
-                    Score = 25;
+                    Score = (int)EnumDailyRules._4Letter;
                     break;
                 case 5:
-                    Score = 35;
+                    Score = (int)EnumDailyRules._5Letter;
                     break;
                 case 6:
-                    Score = 55;
+                    Score = (int)EnumDailyRules._6Letter;
                     break;
                 case 7:
-                    Score = 75;
+                    Score = (int)EnumDailyRules._7Letter;
                     break;
             }
             return Score;
@@ -382,19 +382,19 @@ namespace SolitaireGame
             switch (CurDailyLevel)
             {
                 case 1:
-                    MinWordLength = 2;
+                    MinWordLength = (int)EnumDailyMinWord._DailyLevel1;
                     break;
                 case 2:
-                    MinWordLength = 2;
+                    MinWordLength = (int)EnumDailyMinWord._DailyLevel2;
                     break;
                 case 3:
-                    MinWordLength = 3;
+                    MinWordLength = (int)EnumDailyMinWord._DailyLevel3;
                     break;
                 case 4:
-                    MinWordLength = 3;
+                    MinWordLength = (int)EnumDailyMinWord._DailyLevel4;
                     break;
                 case 5:
-                    MinWordLength = 4;
+                    MinWordLength = (int)EnumDailyMinWord._DailyLevel5;
                     break;
             }
             return MinWordLength;
@@ -566,9 +566,9 @@ namespace SolitaireGame
             GameObject.FindGameObjectWithTag("MainMenu").GetComponent<AudioManager>().OnceOnBtn();
             // The 100-coin price matches the text set in OnCreated; coins are taken before any
             // word is chosen.
-            if (AppMain.Instance.UserData.Money >= 100)
+            if (AppMain.Instance.UserData.Money >= (int)EnumGoldChange._prompt)
             {
-                AppMain.Instance.UserData.Money -= 100;
+                AppMain.Instance.UserData.Money -= (int)EnumGoldChange._prompt;
                 bool hasOpen = false;
                 // Looks for the first word slot not yet solved and reveals one more letter in it;
                 // if that letter completes the word, it counts as answered and is scored like a
@@ -669,7 +669,7 @@ namespace SolitaireGame
         public override void OnCreated()
         {
             base.OnCreated();
-            PromptPrice.text = 100.ToString();
+            PromptPrice.text = ((int)EnumGoldChange._prompt).ToString();
             CurDailyLevel = AppMain.Instance._CurDailyLvel;
             CurScore.text = string.Format("0/{0}", NecessaryScore());
             SolitaireUserData.onGoldChange += OnGoldChange;
@@ -1071,8 +1071,8 @@ namespace SolitaireGame
         {
             ChapterPackageOpened.SetActive(true);
             ChapterPackagePreOpen.SetActive(false);
-            ChapterReward.text = string.Format("+ {0}", 35);
-            _getMoney += 35;
+            ChapterReward.text = string.Format("+ {0}", (int)EnumGoldChange._finishDailyLevel);
+            _getMoney += (int)EnumGoldChange._finishDailyLevel;
             
         }
 
@@ -1137,8 +1137,8 @@ namespace SolitaireGame
         {
             // Shows the doubled total of 35 + 35 while adding the second 35 to the amount paid on
             // exit.
-            ChapterReward.text = string.Format("+ {0}", 35+35);
-            _getMoney += 35;
+            ChapterReward.text = string.Format("+ {0}", (int)EnumGoldChange._finishDailyLevel + (int)EnumGoldChange._finishDailyLevel);
+            _getMoney += (int)EnumGoldChange._finishDailyLevel;
             DoubleUpBtn.gameObject.SetActive(false);
             // Moves the continue button up 350 units into the space left by the hidden double
             // button.

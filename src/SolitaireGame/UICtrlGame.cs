@@ -97,7 +97,7 @@ namespace SolitaireGame
                         FullBonus = FullBonusGroup[i];
                     }
                 }
-                FullBonus.SetActive(AppMain.Instance.UserData.Bonus == 10);
+                FullBonus.SetActive(AppMain.Instance.UserData.Bonus == (int)EnumCommonModeRules._bonusMaxCount);
             }
         }
         public bool _wetherDoubleUp = false;
@@ -191,7 +191,7 @@ namespace SolitaireGame
             }
             else
             {
-                AppMain.Instance.UserData.Money += 20;
+                AppMain.Instance.UserData.Money += (int)EnumGoldChange._finishChapter;
             }
 
             StartCoroutine(WaitAnDestory(1.5f));
@@ -277,7 +277,7 @@ namespace SolitaireGame
             ChapterPackagePreOpen.SetActive(false);
             if (_curChapter)
             {
-                ChapterReward.text = string.Format("+ {0}", 20);
+                ChapterReward.text = string.Format("+ {0}", (int)EnumGoldChange._finishChapter);
             }
             else
             {
@@ -401,7 +401,7 @@ namespace SolitaireGame
 
         public void BonusMax()
         {
-            AppMain.Instance.UserData.Money += 20;
+            AppMain.Instance.UserData.Money += (int)EnumGoldChange._bonusWord;
         }
 
         /// <summary>
@@ -418,7 +418,7 @@ namespace SolitaireGame
 
             AppMain.Instance.UserData.Bonus++;
 
-            FullBonus.SetActive(AppMain.Instance.UserData.Bonus == 10);
+            FullBonus.SetActive(AppMain.Instance.UserData.Bonus == (int)EnumCommonModeRules._bonusMaxCount);
             
             BonusEffect.gameObject.SetActive(true);
 
@@ -491,7 +491,7 @@ namespace SolitaireGame
 
                     if (CurLevel >= AppMain.Instance.UserData.Level)
                     {
-                        AppMain.Instance.UserData.Money += 0;
+                        AppMain.Instance.UserData.Money += (int)EnumGoldChange._finishLevel;
                     }
                 }
                 AppMain.Instance.Save();
@@ -510,7 +510,7 @@ namespace SolitaireGame
             _wrongCombo = 0;
             if (word == _wordList[_wordList.Count - 1]&&CurLevel>=AppMain.Instance.UserData.Level)
             {
-                AppMain.Instance.UserData.Money += 5;
+                AppMain.Instance.UserData.Money += (int)EnumGoldChange._awardWord;
             }
             ShowAnimation();
             StartCoroutine(WaitToDisableShowWordPanel(0.5f));
@@ -601,9 +601,9 @@ namespace SolitaireGame
         {
             FirebaseAnalytics.LogEvent("ClickHitsInGame");
             GameObject.FindGameObjectWithTag("MainMenu").GetComponent<AudioManager>().OnceOnBtn();
-            if (AppMain.Instance.UserData.Money >= 100)
+            if (AppMain.Instance.UserData.Money >= (int)EnumGoldChange._prompt)
             {
-                AppMain.Instance.UserData.Money -= 100;
+                AppMain.Instance.UserData.Money -= (int)EnumGoldChange._prompt;
                 var needOpenPromptAssociatedList = false;
                 for (int i = 0; i < _allLevelWordList.Count; i++)
                 {
@@ -717,7 +717,7 @@ namespace SolitaireGame
             SolitaireUserData.onThemeChange += SetTheme;
 
             Gold.text = AppMain.Instance.UserData.Money.ToString();
-            PromptPrice.text = 100.ToString();
+            PromptPrice.text = ((int)EnumGoldChange._prompt).ToString();
             _handle = HandleDictionary.Instance;
             ChangeBtn.onClick.AddListener(Rotate);
 
@@ -1283,7 +1283,7 @@ namespace SolitaireGame
                     FullBonus = FullBonusGroup[i];
                 }
             }
-            FullBonus.SetActive(AppMain.Instance.UserData.Bonus == 10);
+            FullBonus.SetActive(AppMain.Instance.UserData.Bonus == (int)EnumCommonModeRules._bonusMaxCount);
         }
 
         public string screenShotPath = string.Empty;

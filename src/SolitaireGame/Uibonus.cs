@@ -40,7 +40,7 @@ namespace SolitaireGame
 
         public override void OnCreated()
         {
-            BonusGold.text = string.Format("+{0}", 20);
+            BonusGold.text = string.Format("+{0}", (int)EnumGoldChange._bonusWord);
             Topage1.onClick.AddListener(this.ToPage1);
             Topage2.onClick.AddListener(this.ToPage2);
             // Close is registered twice below as well, so one click runs OnClose twice; OnClose's
@@ -91,10 +91,10 @@ namespace SolitaireGame
         {
             // Below 10 the button does nothing; the count resets to 0 instead of subtracting 10,
             // so any words over 10 are dropped.
-            if(AppMain.Instance.UserData.Bonus >= 10)
+            if(AppMain.Instance.UserData.Bonus >= (int)EnumCommonModeRules._bonusMaxCount)
             {
                 AppMain.Instance.UserData.Bonus = 0;
-                AppMain.Instance.UserData.Money += 20;
+                AppMain.Instance.UserData.Money += (int)EnumGoldChange._bonusWord;
                 MoneyMove._instance.FlyCoins();
                 GoogleMobileAdsDemoScript.Instance.ShowInterstitial();
                 OnClose();
@@ -121,13 +121,13 @@ namespace SolitaireGame
             WordPanel.gameObject.SetActive(false);
             // The param must be a string or null; any other type throws InvalidCastException here.
             CurAnsweredBonusWord.text = (string)param;
-            BonusCount.text = string.Format("Bonus word collection: {0} / {1}", AppMain.Instance.UserData.Bonus, 10);
+            BonusCount.text = string.Format("Bonus word collection: {0} / {1}", AppMain.Instance.UserData.Bonus, (int)EnumCommonModeRules._bonusMaxCount);
             // Fill is the count over 10, for example 7 words give 0.7; a count above 10 gives more
             // than 1, which Unity clamps to a full bar.
-            BonusBar.fillAmount = 1f * AppMain.Instance.UserData.Bonus / 10f;
+            BonusBar.fillAmount = 1f * AppMain.Instance.UserData.Bonus / (int)EnumCommonModeRules._bonusMaxCount;
             // At 10 or more, the close control is swapped for the claim control, so the player
             // sees the reward instead of a plain exit.
-            if(AppMain.Instance.UserData.Bonus >= 10)
+            if(AppMain.Instance.UserData.Bonus >= (int)EnumCommonModeRules._bonusMaxCount)
             {
                 CloseObj.SetActive(false);
                 BonusObj.SetActive(true);
@@ -157,7 +157,7 @@ namespace SolitaireGame
             base.OnClose();
             // This needs an object tagged "GamePanel" with a UICtrlGame, otherwise it throws. The
             // flag tests for exactly 10, so a count above 10 hides it.
-            GameObject.FindGameObjectWithTag("GamePanel").GetComponent<UICtrlGame>().FullBonus.SetActive(AppMain.Instance.UserData.Bonus == 10);
+            GameObject.FindGameObjectWithTag("GamePanel").GetComponent<UICtrlGame>().FullBonus.SetActive(AppMain.Instance.UserData.Bonus == (int)EnumCommonModeRules._bonusMaxCount);
         }
 
     }

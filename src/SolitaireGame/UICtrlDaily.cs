@@ -452,7 +452,7 @@ namespace SolitaireGame
             
             // Up to five words fit in the left column alone; the column's letter width comes from
             // the last word, the longest after sorting.
-            if(wordList.Count <= 5){
+            if(wordList.Count <= ConstDefine.MaxColWordCount){
                 // Reads wordList[Count - 1], so an empty list would throw; callers always add a
                 // word before calling.
                 LeftCol.Set(wordList.Count, wordList[wordList.Count - 1].Length, _wordPanelSize.x, _wordPanelSize.y, true, true, wordList.Count);
@@ -461,18 +461,18 @@ namespace SolitaireGame
                 // Splits the panel width, less a 40-unit margin, between both columns in
                 // proportion to each column's longest word. Example: panel width 640 with longest
                 // words 4 and 6 gives rate 60, so widths 240 and 360.
-                int leftcount = wordList[4].Length;
+                int leftcount = wordList[ConstDefine.MaxColWordCount - 1].Length;
                 int rightcount = wordList[wordList.Count - 1].Length;
                 
                 float rate = (_wordPanelSize.x - 40) / (leftcount + rightcount);
-                LeftCol.Set(5, leftcount, rate*leftcount, _wordPanelSize.y, true, false, 5);
-                RightCol.Set(wordList.Count - 5, rightcount, rate*rightcount, _wordPanelSize.y, false, false, wordList.Count - 5);
+                LeftCol.Set(ConstDefine.MaxColWordCount, leftcount, rate*leftcount, _wordPanelSize.y, true, false, ConstDefine.MaxColWordCount);
+                RightCol.Set(wordList.Count - ConstDefine.MaxColWordCount, rightcount, rate*rightcount, _wordPanelSize.y, false, false, wordList.Count - ConstDefine.MaxColWordCount);
                 RightCol.Show();
             }
             
             _allLevelWordList.Clear();
             _dicLevelWord.Clear();
-            for(int i = 0; i < Mathf.Min(5, wordList.Count); i++){
+            for(int i = 0; i < Mathf.Min(ConstDefine.MaxColWordCount, wordList.Count); i++){
                 string word = wordList[i];
                 
                 UIWord animWord = LeftCol.WordList[i];
@@ -482,9 +482,9 @@ namespace SolitaireGame
                 // Dictionary.Add throws on a repeated word, so the list must hold each word once.
                 _dicLevelWord.Add(word, animWord);
             }
-            for(int i = 5; i < wordList.Count; i++){
+            for(int i = ConstDefine.MaxColWordCount; i < wordList.Count; i++){
                 
-                int idx = i - 5;
+                int idx = i - ConstDefine.MaxColWordCount;
                 string word = wordList[i];
                 
                 UIWord animWord = RightCol.WordList[idx];

@@ -1049,19 +1049,19 @@ namespace SolitaireGame
         private void RefreshWordPanel(List<string> wordList, bool award)
         {
             int bottomStart = 0;
-            int leftEnd = 5;
+            int leftEnd = ConstDefine.MaxColWordCount;
             int total = wordList.Count;
             bool hasBottom = false;
 
             List<string> onlyTarget = new List<string>();
             List<string> bottomList = new List<string>();
 
-            if (wordList.Count > 5)
+            if (wordList.Count > ConstDefine.MaxColWordCount)
             {
                 for (int i = 0; i < wordList.Count; i++)
                 {
                     string str = wordList[i];
-                    if (wordList[i].Length >= 6)
+                    if (wordList[i].Length >= ConstDefine.ExceedLenght)
                     {
                         bottomList.Add(str);
                         continue;
@@ -1110,7 +1110,7 @@ namespace SolitaireGame
             {
                 // 5 words or fewer all go in one column sized by the last word's length. The list
                 // must not be empty.
-                if (wordList.Count <= 5)
+                if (wordList.Count <= ConstDefine.MaxColWordCount)
                 {
                     int firstLen = wordList[wordList.Count - 1].Length;
                     float per = (_wordPanelSize.x - 40) / firstLen;

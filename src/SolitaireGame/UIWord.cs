@@ -17,7 +17,7 @@ namespace SolitaireGame
         /// <summary>
         /// The pool holds 7 cells, so a word may have at most 7 letters.
         /// </summary>
-        private List<UIChar> _charList = new List<UIChar>(7);
+        private List<UIChar> _charList = new List<UIChar>(ConstDefine.MaxWordCharCount);
 
         private string _word;
         private int _tipCount;
@@ -74,10 +74,10 @@ namespace SolitaireGame
             // maxCharCount cells plus gaps of a tenth of a cell fill width. For 800 wide and 5
             // letters, 800 / 5.4 gives about 148. That is below the 160 cap, and with maxHeight
             // 120 the cell becomes 120 with a spacing of 12.
-            float cellWidth = width / (maxCharCount + 0.1f * (maxCharCount - 1));  // 设置cell高度
-            cellWidth = Mathf.Min(cellWidth, 160); // 设置cell高度最大
+            float cellWidth = width / (maxCharCount + ConstDefine.CharSeperatorRatio * (maxCharCount - 1));  // 设置cell高度
+            cellWidth = Mathf.Min(cellWidth, ConstDefine.WordMaxHeight); // 设置cell高度最大
             cellWidth = Mathf.Min(cellWidth, maxHeight); //设置cell高度最大为传入的
-            float spaceX = cellWidth * 0.1f;    // cell间隔
+            float spaceX = cellWidth * ConstDefine.CharSeperatorRatio;    // cell间隔
             GridLayoutGroup.cellSize = Vector2.one * cellWidth;
             GridLayoutGroup.spacing = new Vector2(spaceX, 0);
         }
@@ -136,7 +136,7 @@ namespace SolitaireGame
             // The pool is built once. Later calls only show and clear the first Word.Length cells.
             if (_charList.Count == 0)
             {
-                for (int i = 0; i < 7; ++i)
+                for (int i = 0; i < ConstDefine.MaxWordCharCount; ++i)
                     _charList.Add(CreateUIChar());
             }
 

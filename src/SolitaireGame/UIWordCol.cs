@@ -13,7 +13,7 @@ namespace SolitaireGame
         public RectTransform RectTran;
         public GameObject WordPrefab;
         public VerticalLayoutGroup VLayoutGroup;
-        private List<UIWord> _wordList = new List<UIWord>(5);
+        private List<UIWord> _wordList = new List<UIWord>(ConstDefine.MaxColWordCount);
         public int Allline;
         public int WordCout;
         public List<UIWord> WordList
@@ -30,7 +30,7 @@ namespace SolitaireGame
             // Rows beyond 5 are never shown.
             if (_wordList.Count == 0)  // 创建5个单词
             {
-                for (int i = 0; i < 5; ++i)
+                for (int i = 0; i < ConstDefine.MaxColWordCount; ++i)
                 {
                     _wordList.Add(CreateUIWord());
                     _wordList[i].Set(string.Empty);
@@ -39,7 +39,7 @@ namespace SolitaireGame
             
 
             // 设置布局
-            float eachMaxHeight = (height - (allLine - 1) * 20) / allLine;
+            float eachMaxHeight = (height - (allLine - 1) * ConstDefine.WordSeperatorHeight) / allLine;
             // 左侧列，X从上到下布局
             RectTransform tran_par = RectTran.parent.transform as RectTransform;
             var parRect = tran_par.rect;

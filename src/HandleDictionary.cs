@@ -74,19 +74,19 @@ public class HandleDictionary
     /// </summary>
     public void MakeDailyLevel()
     {
-        List<LevelData> exitedIndex = new List<LevelData>();
+        List<LevelData> usedLevels = new List<LevelData>();
         for (int a = 1; a <= _maxDailyLevel; a++)
         {
             // Levels are keyed from 1 to Count, so starting at 3 skips levels 1 and 2. Slots 1 and
             // 2 both read length 4 and need the used-level check.
             for (int i = _beginFindDaily; i <= _primaryDicLevel[MaxlitterCount(a)].Count; i++)
             {
-                if (CountScore(_primaryDicLevel[MaxlitterCount(a)][i], a) && !exitedIndex.Contains(_primaryDicLevel[MaxlitterCount(a)][i]))
+                if (CountScore(_primaryDicLevel[MaxlitterCount(a)][i], a) && !usedLevels.Contains(_primaryDicLevel[MaxlitterCount(a)][i]))
                 {
                     // If no level passes, the slot gets no entry, so callers must check the key
                     // before reading _dicDailyLevel.
                     _dicDailyLevel.Add(a, _primaryDicLevel[MaxlitterCount(a)][i]);
-                    exitedIndex.Add(_primaryDicLevel[MaxlitterCount(a)][i]);
+                    usedLevels.Add(_primaryDicLevel[MaxlitterCount(a)][i]);
                     break;
                 }
             }

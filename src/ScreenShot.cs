@@ -77,13 +77,13 @@ public class ScreenShot : MonoBehaviour
     {
         try
         {
-            AndroidJavaClass Android = new AndroidJavaClass("com.dalnofen.words.connect.MainActivity");
+            AndroidJavaClass activityClass = new AndroidJavaClass("com.dalnofen.words.connect.MainActivity");
             Debug.LogWarning("screenShot in android");
-            if (null != Android)
+            if (null != activityClass)
             {
                 Debug.LogWarning("testActivityClass note null");
 				object[] parameters = new object[1] { Application.persistentDataPath + "/" + ScreenshotName };  
-                UrlPath = Android.CallStatic<string>("SaveImageToGallery", parameters);
+                UrlPath = activityClass.CallStatic<string>("SaveImageToGallery", parameters);
 				Debug.Log(UrlPath+"000000");
             }
             Debug.Log("savefinish");

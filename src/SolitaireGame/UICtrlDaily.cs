@@ -980,13 +980,13 @@ namespace SolitaireGame
             Debug.Log("screenshotsave");
             try
             {
-                AndroidJavaClass testActivityClass = new AndroidJavaClass("com.dalnofen.words.connect.MainActivity");
+                AndroidJavaClass activityClass = new AndroidJavaClass("com.dalnofen.words.connect.MainActivity");
                 Debug.LogWarning("screenShot in android");
-                if (testActivityClass != null)
+                if (activityClass != null)
                 {
                     Debug.LogWarning("testActivityClass note null");
-                    object[] obj = new object[1] { screenShotPath };
-                    UrlPath = testActivityClass.CallStatic<string>("SaveImageToGallery", obj);
+                    object[] parameters = new object[1] { screenShotPath };
+                    UrlPath = activityClass.CallStatic<string>("SaveImageToGallery", parameters);
                     Debug.Log(UrlPath + "000000");
                 }
                 Debug.Log("savefinish");

@@ -1379,13 +1379,13 @@ namespace SolitaireGame
             Debug.Log("screenshotsave");
             try
             {
-                AndroidJavaClass testActivityClass = new AndroidJavaClass("com.dalnofen.words.connect.MainActivity");
+                AndroidJavaClass activityClass = new AndroidJavaClass("com.dalnofen.words.connect.MainActivity");
                 Debug.LogWarning("screenShot in android");
-                if (testActivityClass != null)
+                if (activityClass != null)
                 {
                     Debug.LogWarning("testActivityClass note null");
-                    string[] o = new string[] { screenShotPath};
-                    UrlPath = testActivityClass.CallStatic<string>("SaveImageToGallery",o);
+                    string[] parameters = new string[] { screenShotPath};
+                    UrlPath = activityClass.CallStatic<string>("SaveImageToGallery",parameters);
                     Debug.Log(UrlPath + "000000");
                 }
                 Debug.Log("savefinish");

@@ -324,7 +324,7 @@ namespace SolitaireGame
         /// </summary>
         private void RefreshMessFromGame()
         {
-            int num = 0;
+            int unreadCount = 0;
             foreach (var item in MessSort.Intance.MessDic)
             {
 
@@ -334,11 +334,11 @@ namespace SolitaireGame
                 }
                 else
                 {
-                    num++;
+                    unreadCount++;
                 }
             }
 
-            if (num > 0)
+            if (unreadCount > 0)
             {
                 MialParicleObj.SetActive(true);
             }

@@ -35,7 +35,6 @@ namespace SolitaireGame
             Exit.onClick.AddListener(OnClose);
             ShareButton.onClick.AddListener(OnInvitaFriends);
             Midnight = DateTime.Today.AddDays(1);
-            List<object> scoreList = GameStateManager.Scores;
 
         }
 
@@ -143,9 +142,7 @@ namespace SolitaireGame
         /// </summary>
         string TimeText1(int time)
         {
-            string s = null;
-            s = time / 3600 + ":" + (time - 3600 * (time / 3600)) / 60 + ":" + ((time - time / 3600 * 3600) - (((time - 3600 * (time / 3600))) / 60 * 60));
-            return s;
+            return time / 3600 + ":" + (time - 3600 * (time / 3600)) / 60 + ":" + ((time - time / 3600 * 3600) - (((time - 3600 * (time / 3600))) / 60 * 60));
         }
 
     }

@@ -30,7 +30,7 @@ namespace SolitaireGame
             Exit.onClick.AddListener(OnClose);
         }
 
-        protected override void OnOpen(System.Object param)
+        protected override void OnOpen(object param)
         {
             base.OnOpen(param);
         }

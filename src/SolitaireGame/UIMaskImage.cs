@@ -44,7 +44,7 @@ namespace SolitaireGame
             get { return (int)SortingOrder.Level4; }
         }
 
-        protected override void OnOpen(System.Object param)
+        protected override void OnOpen(object param)
         {
             base.OnOpen(param);
         }

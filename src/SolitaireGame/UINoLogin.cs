@@ -28,7 +28,7 @@ namespace SolitaireGame
             Login.onClick.AddListener(OnLogin);
         }
 
-        protected override void OnOpen(System.Object param)
+        protected override void OnOpen(object param)
         {
             base.OnOpen(param);
          

@@ -36,7 +36,7 @@ namespace SolitaireGame
             get { return (int)SortingOrder.Level5; }
         }
 
-        protected override void OnOpen(System.Object param)
+        protected override void OnOpen(object param)
         {
             base.OnOpen(param);
         }

@@ -91,7 +91,7 @@ namespace SolitaireGame
         }
 
 
-        protected override void OnOpen(System.Object param)
+        protected override void OnOpen(object param)
         {
             base.OnOpen(param);
 
@@ -109,8 +109,7 @@ namespace SolitaireGame
         {
             // Theme 2 loads "Sprites/Setting/bth_theme_2". A missing sprite leaves the image with
             // none.
-            Sprite img = Resources.Load<Sprite>("Sprites/Setting/bth_theme_" + AppMain.Instance.UserData.Theme);
-            ThemeImage.sprite = img; 
+            ThemeImage.sprite = Resources.Load<Sprite>("Sprites/Setting/bth_theme_" + AppMain.Instance.UserData.Theme);
 
         }
     }

@@ -117,7 +117,7 @@ namespace SolitaireGame
             Theme5.onClick.AddListener(OnThemeBtn5Click);
         }
 
-        protected override void OnOpen(System.Object param)
+        protected override void OnOpen(object param)
         {
             base.OnOpen(param);
             // SelectGroup is indexed by stored theme id, not button position: choosing Theme1

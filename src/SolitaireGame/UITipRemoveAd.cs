@@ -26,7 +26,7 @@ namespace SolitaireGame
             get { return (int)Const.EUIDepth.PAUSEDIALOG_BACK; }
         }
 
-        protected override void OnOpen(System.Object param)
+        protected override void OnOpen(object param)
         {
             base.OnOpen(param);
             // Logged on every open.
